@@ -1,0 +1,7 @@
+namespace helloWorld.Users
+{
+    public partial class MainDashBoard
+    {
+        protected global::System.Web.UI.WebControls.GridView grdQuizList;
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace helloWorld.Users
+{
+    public partial class UserDash3 : System.Web.UI.Page
+    {
+        string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+
+            lvlEmployeeID.Visible = false;
+            string id = Session["user"].ToString();
+            showdata2();
+
+            SqlConnection con = new SqlConnection(conStr);
+            SqlCommand cmd = new SqlCommand(" SELECT DISTINCT CourseCat From  Course where UserName=@UserName", con);
+            cmd.Parameters.AddWithValue("@UserName", Convert.ToString(Session["user"]));
+            SqlParameter para = new SqlParameter("Id", SqlDbType.NVarChar);
+            para.Value = lvlEmployeeID.Text;
+            cmd.Parameters.Add(para);
+
+            con.Open();
+            GridView1.DataSource = cmd.ExecuteReader();
+            GridView1.DataBind();
+            con.Close();
+        }
+        protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
+        {
+            Session["CourseCat"] = e.CommandName; // set session from rowcommand
+
+            Response.Redirect("quizlistDashboard.aspx?testtype=" + e.CommandName);
+        }
+        protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+        public void showdata2()
+        {
+            lvlName.Text = Session["FirstName"].ToString();
+            lvlStation.Text = Session["Location"].ToString();
+
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace helloWorld.Users
+{
+    public partial class UserDash3
+    {
+        protected global::System.Web.UI.WebControls.Label Label3;
+        protected global::System.Web.UI.WebControls.Label lvlStation;
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.Label lvlName;
+        protected global::System.Web.UI.WebControls.Label lvlEmployeeID;
+        protected global::System.Web.UI.WebControls.GridView GridView1;
+    }
+}

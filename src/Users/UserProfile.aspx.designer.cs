@@ -1,0 +1,13 @@
+namespace helloWorld.Users
+{
+    public partial class UserProfile
+    {
+        protected global::System.Web.UI.WebControls.Label lblcourse;
+        protected global::System.Web.UI.WebControls.Label lvlEmployeeID;
+        protected global::System.Web.UI.WebControls.TextBox txtemail;
+        protected global::System.Web.UI.WebControls.TextBox txtCemail;
+        protected global::System.Web.UI.WebControls.Button btnupdate;
+        protected global::System.Web.UI.WebControls.Label msgError;
+        protected global::System.Web.UI.WebControls.Label msgupdate;
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace helloWorld.Users
+{
+    public partial class ViewSafetyBlt : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.BindGrid();
+            }
+
+        }
+        protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+        protected void View(object sender, EventArgs e)
+        {
+            Button lnkBtnView = sender as Button;
+            GridViewRow gvClickedRow = (GridViewRow)(lnkBtnView.NamingContainer);
+            hide_SaftyBltName.Value = gvClickedRow.Cells[1].Text.Trim();
+
+            safetyBack.Visible = true;
+            iRead.Visible = true;
+
+
+            int id = int.Parse((sender as Button).CommandArgument);
+            string url = "<object data=\"{0}{1}\" type=\"application/pdf\" width=\"720px\" height=\"700px\">";
+            url += "If you are unable to view file, you can download from <a href = \"{0}{1}&download=1\">here</a>";
+            url += " or download <a target = \"_blank\" href = \"http://get.adobe.com/reader/\">Adobe PDF Reader</a> to view the file.";
+            url += "</object>";
+            ltEmbed.Text = string.Format(url, ResolveUrl("~/Users/viewSafetyBlt.ashx?Id="), id);
+        }
+
+        private void BindGrid()
+        {
+            string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
+            using (SqlConnection con = new SqlConnection(conStr))
+            {
+                using (SqlCommand cmd = new SqlCommand())
+                {
+                    cmd.CommandText = " Select id, Name From SafteyBlt ";
+                    cmd.Connection = con;
+                    con.Open();
+                    GridView1.DataSource = cmd.ExecuteReader();
+                    GridView1.DataBind();
+                    con.Close();
+                }
+            }
+        }
+        protected void safetyBack_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("~/Users/ViewSafetyBlt.aspx");
+
+        }
+        protected void iRead_Click(object sender, EventArgs e)
+        {
+            Response.Redirect(string.Format("~/Users/SignHere.aspx?bltname={0}", hide_SaftyBltName.Value.UrlEncode()));
+        }
+    }
+}
