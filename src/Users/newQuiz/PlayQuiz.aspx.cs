@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
 using System.Configuration;
-using WebApplication1;
 
 namespace helloWorld.Users.newQuiz
 {

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+
+namespace Tests
+{
+    // Drives the started site as a browser does: keeps cookies, follows redirects,
+    // posts a page's form back with its hidden fields and current values.
+    public class Browser
+    {
+        public static readonly Uri Site = new Uri(Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/");
+        readonly HttpClient http;
+        public string Html { get; private set; } = "";
+        public Uri Url { get; private set; } = Site;
+        public byte[] Bytes { get; private set; }
+        public string ContentType { get; private set; }
+
+        public Browser()
+        {
+            http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromMinutes(2) };
+        }
+
+        public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Url, path)));
+
+        // Posts the page's form: every field as the page holds it, then the given values,
+        // the button pressed (name) or the link button's __EVENTTARGET, and files to upload.
+        public Task<string> Post(IDictionary<string, string> values = null, string button = null, string target = null,
+            string argument = "", IDictionary<string, (string name, byte[] data)> files = null)
+        {
+            var form = Fields();
+            foreach (var kv in values ?? new Dictionary<string, string>()) form[kv.Key] = kv.Value;
+            if (button != null) form[button] = Attr(Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>").Value, "value") ?? "";
+            if (target != null) { form["__EVENTTARGET"] = target; form["__EVENTARGUMENT"] = argument; }
+            var action = WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form[^>]*>").Value, "action") ?? "");
+            var req = new HttpRequestMessage(HttpMethod.Post, new Uri(Url, action));
+            if (files == null)
+                req.Content = new FormUrlEncodedContent(form);
+            else
+            {
+                var multi = new MultipartFormDataContent();
+                foreach (var kv in form) multi.Add(new StringContent(kv.Value), kv.Key);
+                foreach (var kv in files) multi.Add(new ByteArrayContent(kv.Value.data), kv.Key, kv.Value.name);
+                req.Content = multi;
+            }
+            return Send(req);
+        }
+
+        // The value of a link button's __doPostBack target whose text is given.
+        public string LinkTarget(string text)
+        {
+            var m = Regex.Match(Html, "href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;[^\"]*\"[^>]*>" + Regex.Escape(text) + "<");
+            if (!m.Success) throw new Exception("no link button '" + text + "' on " + Url);
+            return m.Groups[1].Value;
+        }
+
+        public Dictionary<string, string> Fields()
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
+            {
+                string name = Attr(m.Value, "name"), type = (Attr(m.Value, "type") ?? "text").ToLower();
+                if (name == null || type is "submit" or "image" or "button" or "file" or "reset") continue;
+                if ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked")) continue;
+                form[name] = Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : "");
+            }
+            foreach (Match m in Regex.Matches(Html, "<select[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                var options = Regex.Matches(m.Groups[1].Value, "<option[^>]*>").Select(o => o.Value).ToList();
+                var chosen = options.FirstOrDefault(o => o.Contains("selected")) ?? options.FirstOrDefault();
+                if (chosen != null) form[Attr(m.Value, "name")] = Attr(chosen, "value");
+            }
+            foreach (Match m in Regex.Matches(Html, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                form[Attr(m.Value, "name")] = WebUtility.HtmlDecode(m.Groups[1].Value);
+            return form;
+        }
+
+        // The options of a drop-down list: value and text.
+        public List<(string value, string text)> Options(string name)
+        {
+            var select = Regex.Match(Html, "<select[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline);
+            return Regex.Matches(select.Groups[1].Value, "(<option[^>]*>)(.*?)</option>", RegexOptions.Singleline)
+                .Select(m => (Attr(m.Groups[1].Value, "value"), WebUtility.HtmlDecode(m.Groups[2].Value).Trim())).ToList();
+        }
+
+        public string Text(string id)
+        {
+            var m = Regex.Match(Html, "<(\\w+)[^>]*id=\"" + Regex.Escape(id) + "\"[^>]*>(.*?)</\\1>", RegexOptions.Singleline);
+            return m.Success ? WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "<[^>]*>", "")).Trim() : null;
+        }
+
+        static string Attr(string tag, string name)
+        {
+            var m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        async Task<string> Send(HttpRequestMessage req)
+        {
+            var res = await http.SendAsync(req);
+            Url = res.RequestMessage.RequestUri;
+            ContentType = res.Content.Headers.ContentType?.MediaType;
+            Bytes = await res.Content.ReadAsByteArrayAsync();
+            Html = System.Text.Encoding.UTF8.GetString(Bytes);
+            return Html;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    public class ErrorTests
+    {
+        [Fact]
+        public async Task U12_UnhandledErrorShowsOops()
+        {
+            var b = new Browser();
+            await b.Get("/Users/UserDash.aspx");
+            Assert.EndsWith("/ErrorPages/Oops.aspx", b.Url.AbsolutePath);
+            Assert.Contains("Oops", b.Html);
+        }
+    }
+}

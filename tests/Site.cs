@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Tests
+{
+    // Makes a test's own data through the pages, as the admin and managers do.
+    public static class Site
+    {
+        static readonly Random random = new Random();
+
+        public static string Unique(string prefix) =>
+            prefix + new string(Enumerable.Range(0, 8).Select(_ => (char)('a' + random.Next(26))).ToArray());
+
+        public static async Task<string> AddStation(Browser admin)
+        {
+            var station = Unique("St");
+            await admin.Get("/Admin/Location.aspx");
+            await admin.Post(new Dictionary<string, string> { ["ctl00$ContentPlaceHolder1$txtadd"] = station }, "ctl00$ContentPlaceHolder1$btnadd");
+            return station;
+        }
+
+        // A new quiz (course) of the given category; returns its name.
+        public static async Task<string> AddCourse(Browser admin, string category, string minutes = "10")
+        {
+            var name = Unique("Course");
+            await admin.Get("/Admin/FSSNEW/CreateQuestionDetails.aspx");
+            await admin.Post(new Dictionary<string, string>
+            {
+                ["ctl00$ContentPlaceHolder1$txtName"] = name,
+                ["ctl00$ContentPlaceHolder1$txtDescription"] = category,
+                ["ctl00$ContentPlaceHolder1$txtQtime"] = minutes,
+            }, "ctl00$ContentPlaceHolder1$btnSave");
+            return name;
+        }
+
+        // Registers an employee at the station on EmployeeRegister; returns the generated user name and password.
+        public static async Task<(string user, string password)> AddEmployee(Browser admin, string station)
+        {
+            await admin.Get("/Admin/EmployeeRegister.aspx");
+            var last = Unique("Emp");
+            var id = random.Next(100000, 999999).ToString();
+            await admin.Post(new Dictionary<string, string>
+            {
+                ["ctl00$ContentPlaceHolder1$txtFname"] = "Ann",
+                ["ctl00$ContentPlaceHolder1$txtLname"] = last,
+                ["ctl00$ContentPlaceHolder1$txtLastSsn"] = "1234",
+                ["ctl00$ContentPlaceHolder1$txtEmployeeId"] = id,
+                ["ctl00$ContentPlaceHolder1$txtEmail"] = last + "@example.com",
+                ["ctl00$ContentPlaceHolder1$locationDrp"] = station,
+            }, "ctl00$ContentPlaceHolder1$btnstuadd");
+            var user = admin.Text("ContentPlaceHolder1_lvlUN");
+            if (user != "A" + last + "1234") throw new Exception("employee not registered: " + admin.Html);
+            return (user, admin.Text("ContentPlaceHolder1_lvlPW"));
+        }
+
+        // Registers a manager at the station on RegisterManagers; returns user name and password.
+        public static async Task<(string user, string password)> AddManager(Browser admin, string station)
+        {
+            await admin.Get("/Admin/RegisterManagers.aspx");
+            var user = Unique("mgr");
+            await admin.Post(new Dictionary<string, string>
+            {
+                ["ctl00$ContentPlaceHolder1$txtFname"] = "Max",
+                ["ctl00$ContentPlaceHolder1$txtLname"] = user,
+                ["ctl00$ContentPlaceHolder1$txtEmployeeId"] = random.Next(100000, 999999).ToString(),
+                ["ctl00$ContentPlaceHolder1$txtEmail"] = user + "@example.com",
+                ["ctl00$ContentPlaceHolder1$txtPhone"] = "5550100",
+                ["ctl00$ContentPlaceHolder1$txtPosition"] = "Lead",
+                ["ctl00$ContentPlaceHolder1$drpLocation"] = station,
+                ["ctl00$ContentPlaceHolder1$txtUserName"] = user,
+                ["ctl00$ContentPlaceHolder1$txtPassword"] = "pw" + user,
+                ["ctl00$ContentPlaceHolder1$txtCpassword"] = "pw" + user,
+            }, "ctl00$ContentPlaceHolder1$btnstuadd");
+            return (user, "pw" + user);
+        }
+
+        public static async Task<Browser> SignIn(string page, string user, string password)
+        {
+            var b = new Browser();
+            await b.Get(page);
+            await b.Post(new Dictionary<string, string> { ["txtname"] = user, ["txtpasss"] = password }, "Button1");
+            return b;
+        }
+    }
+}
