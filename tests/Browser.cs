@@ -22,6 +22,7 @@ namespace Tests
         public Browser()
         {
             http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromMinutes(2) };
+            http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
         }
 
         public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Url, path)));

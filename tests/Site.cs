@@ -50,9 +50,9 @@ namespace Tests
                 ["ctl00$ContentPlaceHolder1$txtEmail"] = last + "@example.com",
                 ["ctl00$ContentPlaceHolder1$locationDrp"] = station,
             }, "ctl00$ContentPlaceHolder1$btnstuadd");
-            var user = admin.Text("ContentPlaceHolder1_lvlUN");
+            var user = admin.Text("ctl00_ContentPlaceHolder1_lvlUN");
             if (user != "A" + last + "1234") throw new Exception("employee not registered: " + admin.Html);
-            return (user, admin.Text("ContentPlaceHolder1_lvlPW"));
+            return (user, admin.Text("ctl00_ContentPlaceHolder1_lvlPW"));
         }
 
         // Registers a manager at the station on RegisterManagers; returns user name and password.

@@ -1,0 +1,10 @@
+<%@ Page Title="Compliance" Language="C#" MasterPageFile="~/Admin/ADMIN.Master" AutoEventWireup="true" CodeBehind="AdminHomePage.aspx.cs" Inherits="helloWorld.Admin.AdminHomePage" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h2>Compliance</h2>
+    <p>All stations: <asp:Label ID="Overall" runat="server" /></p>
+    <p>Station: <asp:DropDownList ID="DDStations" runat="server" DataSourceID="lvlStations" DataTextField="Location" DataValueField="Location" />
+        <asp:Button ID="btnok" runat="server" Text="OK" OnClick="btnok_Click" />
+        <asp:Label ID="lvlReport" runat="server" /></p>
+    <asp:SqlDataSource ID="lvlStations" runat="server" ConnectionString="<%$ ConnectionStrings:testConnectionString %>"
+        SelectCommand="SelectAllLocation" SelectCommandType="StoredProcedure" />
+</asp:Content>
