@@ -9,7 +9,8 @@ namespace helloWorld.Manager
     {
         protected void Page_Load(object sender, EventArgs e)
         {
- 
+            lvlName.Text = Session["FirstName"]?.ToString();
+            lvlStation.Text = Session["Location"]?.ToString();
         }
 
         

@@ -9,7 +9,7 @@ namespace helloWorld.Manager
 {
     public partial class managerProfile : System.Web.UI.Page
     {
-        string connectionString = "Data Source=db.example;Initial Catalog=test;User ID=sa;Password=YOUR_PASSWORD";
+        string connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
             msgupdate.Visible = false;

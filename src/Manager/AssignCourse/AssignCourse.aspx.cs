@@ -35,7 +35,7 @@ namespace helloWorld.Manager.AssignCourse
                 Response.Redirect("~/Manager/Default.aspx");
                 return;
             }
-            MLocation.Text = Session["mstation"].ToString();
+            MLocation.Text = Session["Location"].ToString();
 
         }
 

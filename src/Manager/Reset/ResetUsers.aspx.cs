@@ -15,7 +15,7 @@ namespace helloWorld.Manager.Reset
         SqlCommand cmd = new SqlCommand();
         SqlDataAdapter sda = new SqlDataAdapter();
         DataSet ds = new DataSet();
-        String CS = "Data Source=db.example;Initial Catalog=test;User ID=sa;Password=YOUR_PASSWORD";
+        String CS = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -25,7 +25,7 @@ namespace helloWorld.Manager.Reset
                     Response.Redirect("~/Managers_login.aspx");
                     return;
                 }
-                con.ConnectionString = "Data Source=db.example;Initial Catalog=test;User ID=sa;Password=YOUR_PASSWORD";
+                con.ConnectionString = CS;
                 showdata();
                 GridView1.DataBind();
             }
