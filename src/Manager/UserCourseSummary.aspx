@@ -8,7 +8,7 @@
             <asp:BoundField HeaderText="Category" DataField="CourseCat" />
             <asp:BoundField HeaderText="Compliant" DataField="Compliant" />
             <asp:BoundField HeaderText="Score" DataField="Score" />
-            <asp:BoundField HeaderText="Completed" DataField="Completed" />
+            <asp:BoundField HeaderText="Completed" DataField="Completed" DataFormatString="{0:MM/dd/yyyy}" />
             <asp:TemplateField><ItemTemplate><asp:LinkButton ID="btn_CourseDetail" runat="server" Text="Detail" OnClick="btn_CourseDetail_Click" /></ItemTemplate></asp:TemplateField>
         </Columns>
     </asp:GridView>

@@ -12,7 +12,7 @@
             <asp:BoundField HeaderText="Course" DataField="CourseName" />
             <asp:BoundField HeaderText="Compliant" DataField="Compliant" />
             <asp:BoundField HeaderText="Score" DataField="Score" />
-            <asp:BoundField HeaderText="Completed" DataField="Completed" />
+            <asp:BoundField HeaderText="Completed" DataField="Completed" DataFormatString="{0:MM/dd/yyyy}" />
             <asp:BoundField HeaderText="Reset date" DataField="ResetDate" DataFormatString="{0:MM/dd/yyyy}" />
         </Columns>
     </asp:GridView>

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    public class ManagerTests
+    {
+        const string Content = "ctl00$ContentPlaceHolder1$";
+
+        // A station with a manager signed in, and another station: (admin, manager, station, other station).
+        static async Task<(Browser admin, Browser manager, string station, string other)> Station()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var other = await Site.AddStation(admin);
+            var (user, password) = await Site.AddManager(admin, station);
+            return (admin, await Site.SignIn("/Managers_login.aspx", user, password), station, other);
+        }
+
+        // The postback (target, argument) of the link with the given text in the grid row that holds rowText.
+        static (string target, string argument) RowLink(Browser b, string rowText, string linkText)
+        {
+            var row = Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(rowText)).Value;
+            var m = Regex.Match(row, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>" + linkText + "<");
+            return (m.Groups[1].Value, m.Groups[2].Value);
+        }
+
+        // The cells of the grid row that holds text, as "|a|b|c|".
+        static string RowOf(Browser b, string text) => "|" + string.Concat(Regex.Matches(
+            Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(text)).Value,
+            "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => Regex.Replace(m.Groups[1].Value, "<[^>]*>", "") + "|"));
+
+        static async Task<string> CoursesOf(Browser manager, string user)
+        {
+            await manager.Get("/Manager/UserCourseSummary.aspx?uname=" + user);
+            return manager.Html;
+        }
+
+        [Fact]
+        public async Task M2_StationCompliance_CountsOnlyTheStationsEmployees()
+        {
+            var (admin, manager, station, other) = await Station();
+            await Site.AddCourse(admin, "Safety");
+            await Site.AddEmployee(admin, station);   // every course assigned: not compliant
+            await Site.AddEmployee(admin, other);
+            await admin.Get("/Admin/RegisterUser.aspx"); // no course: compliant
+            await admin.Post(new Dictionary<string, string>
+            {
+                [Content + "txtFname"] = "Dee", [Content + "txtLname"] = "Done", [Content + "txtEmployeeId"] = "5",
+                [Content + "drpLocation"] = station, [Content + "txtUserName"] = Site.Unique("done"),
+                [Content + "txtPassword"] = "pw", [Content + "txtCpassword"] = "pw",
+            }, Content + "btnstuadd");
+
+            await manager.Get("/Manager/Default.aspx");
+            Assert.Equal("50.0 %", manager.Text("ctl00_ContentPlaceHolder1_lvlReport"));
+            await Site.AddEmployee(admin, station);
+            await manager.Get("/Manager/Default.aspx");
+            Assert.Equal("33.33 %", manager.Text("ctl00_ContentPlaceHolder1_lvlReport"));
+        }
+
+        [Fact]
+        public async Task M3_Dashboards_ShowTheStation_BulletinPageOpens()
+        {
+            var (admin, manager, station, other) = await Station();
+            var (mine, _) = await Site.AddEmployee(admin, station);
+            var (theirs, _) = await Site.AddEmployee(admin, other);
+            foreach (var page in new[] { "ManDash", "kear", "ManagerDash" })
+            {
+                await manager.Get("/Manager/" + page + ".aspx");
+                Assert.Contains(station, manager.Html);
+                Assert.Contains(mine, manager.Html);
+                Assert.DoesNotContain(theirs, manager.Html);
+            }
+            // no bulletin is uploaded here (Admin/ADD/addSafteyBlt): the page opens for the station
+            await manager.Get("/Manager/ManDash.aspx");
+            await manager.Post(button: Content + "Button20");
+            Assert.EndsWith("/Manager/viewSafetyBlt.aspx", manager.Url.AbsolutePath);
+            Assert.Equal(station, manager.Text("ctl00_ContentPlaceHolder1_lvlsafety"));
+        }
+
+        [Fact]
+        public async Task M4_ActiveLists_ShowTheStation_SearchNarrows()
+        {
+            var (admin, manager, station, other) = await Station();
+            var (first, _) = await Site.AddEmployee(admin, station);
+            var (second, _) = await Site.AddEmployee(admin, station);
+            var (theirs, _) = await Site.AddEmployee(admin, other);
+            foreach (var (page, button) in new[] { ("activelist", "btnSearch"), ("2activelist", "btnadd") })
+            {
+                await manager.Get("/Manager/" + page + ".aspx");
+                Assert.Contains(first, manager.Html);
+                Assert.Contains(second, manager.Html);
+                Assert.DoesNotContain(theirs, manager.Html);
+                await manager.Post(new Dictionary<string, string> { [Content + "txtSearch"] = second.Substring(1, 11) }, Content + button);
+                Assert.Contains(second, manager.Html);
+                Assert.DoesNotContain(first, manager.Html);
+                // an empty search is stopped in the browser by the validator
+                Assert.Contains("controltovalidate = \"ctl00_ContentPlaceHolder1_txtSearch\"", manager.Html);
+            }
+        }
+
+        [Fact]
+        public async Task M6_UserToCourseToResult()
+        {
+            var (admin, manager, station, _) = await Station();
+            var course = await Site.AddCourse(admin, "Safety");
+            var (user, _) = await Site.AddEmployee(admin, station);
+
+            await manager.Get("/Manager/UserSummary.aspx");
+            await manager.Post(new Dictionary<string, string> { [Content + "txt_SearchUserName"] = user }, Content + "btnadd");
+            var (target, _) = RowLink(manager, user, "Courses");
+            await manager.Post(target: target);
+            Assert.Equal(user, manager.Text("ctl00_ContentPlaceHolder1_lbl_UserName"));
+            (target, _) = RowLink(manager, course, "Detail");
+            await manager.Post(target: target);
+            Assert.EndsWith("/Manager/UserCourseDetail.aspx", manager.Url.AbsolutePath);
+            Assert.Equal(course, manager.Text("ctl00_ContentPlaceHolder1_lbl_CourseName"));
+        }
+
+        [Fact]
+        public async Task M7_AssignByCategory_OneCourse_AndOlderPage()
+        {
+            var (admin, manager, station, _) = await Station();
+            var (user, _) = await Site.AddEmployee(admin, station);
+            string category = Site.Unique("Cat"), single = Site.Unique("One");
+            var inCategory = new[] { await Site.AddCourse(admin, category), await Site.AddCourse(admin, category) };
+            var chosen = await Site.AddCourse(admin, single);
+            var left = await Site.AddCourse(admin, single);
+
+            await manager.Get("/Manager/AssignCourse/AssignCourses.aspx");
+            await manager.Post(new Dictionary<string, string> { [Content + "UserDropdownList"] = user, [Content + "DropDownCourseType"] = category }, Content + "btnSave");
+            Assert.Equal("Course Assign Successfully", manager.Text("ctl00_ContentPlaceHolder1_lblsucc"));
+            await manager.Post(new Dictionary<string, string> { [Content + "AssignBy"] = "rb_Course" }, target: Content + "rb_Course");
+            var id = manager.Options(Content + "ddl_Course").First(o => o.text == chosen).value;
+            await manager.Post(new Dictionary<string, string> { [Content + "UserDropdownList"] = user, [Content + "ddl_Course"] = id }, Content + "btnSave");
+            var courses = await CoursesOf(manager, user);
+            Assert.All(inCategory.Append(chosen), c => Assert.Contains(c, courses));
+            Assert.DoesNotContain(left, courses);
+
+            // the older page: category, then course name, then its id
+            await manager.Get("/Manager/AssignCourse/AssignCourse.aspx");
+            Assert.Equal(station, manager.Text("ctl00_ContentPlaceHolder1_MLocation"));
+            await manager.Post(new Dictionary<string, string> { [Content + "DropDownCourseType"] = single }, target: Content + "DropDownCourseType");
+            await manager.Post(new Dictionary<string, string> { [Content + "DropDownListCourseName"] = left }, target: Content + "DropDownListCourseName");
+            await manager.Post(new Dictionary<string, string> { [Content + "UserDropdownList"] = user }, Content + "btnadd");
+            Assert.Equal("Course assigned.", manager.Text("ctl00_ContentPlaceHolder1_lblsucc"));
+            Assert.Contains(left, await CoursesOf(manager, user));
+        }
+
+        [Fact]
+        public async Task M8_ResetUsersThenResetCourse()
+        {
+            var (admin, manager, station, other) = await Station();
+            var course = await Site.AddCourse(admin, "Safety");
+            var (user, _) = await Site.AddEmployee(admin, station);
+            var (theirs, _) = await Site.AddEmployee(admin, other);
+
+            // ResetUsers archives the row, then marks it reset today (Completed is today's date)
+            await manager.Get("/Manager/Reset/ResetUsers.aspx");
+            Assert.DoesNotContain(theirs, manager.Html);
+            Assert.Contains("|No|0|&nbsp;|", RowOf(manager, course + "<"));
+            var (target, argument) = RowLink(manager, course + "<", "Reset");
+            await manager.Post(target: target, argument: argument);
+            var row = RowOf(manager, course + "<");
+            Assert.Contains("|No|0|" + DateTime.Now.ToString("MM/dd/yyyy") + "|", row);
+
+            // ResetCourse finds the employee by last name and clears the course again
+            await manager.Get("/Manager/Reset/ResetCourse.aspx");
+            await manager.Post(new Dictionary<string, string> { [Content + "txtSearch"] = "nobody" + user }, Content + "btnadd");
+            Assert.Contains("No Records Found", manager.Html);
+            await manager.Post(new Dictionary<string, string> { [Content + "txtSearch"] = user.Substring(1, 11) }, Content + "btnadd");
+            for (int page = 2; !manager.Html.Contains(course + "<") && page < 30; page++)
+                await manager.Post(target: Content + "grdQuizList", argument: "Page$" + page);
+            (target, _) = RowLink(manager, course + "<", "Reset");
+            await manager.Post(target: target);
+            row = RowOf(manager, course + "<");
+            Assert.Contains("|No|", row);
+            Assert.Contains("|0|&nbsp;|", row);
+        }
+
+        [Fact]
+        public async Task M9_ChangeEmail_MismatchRefused()
+        {
+            var (_, manager, _, _) = await Station();
+            var email = Site.Unique("new") + "@example.com";
+            await manager.Get("/Manager/Profile.aspx");
+            await manager.Post(new Dictionary<string, string> { [Content + "txtemail"] = email, [Content + "txtCemail"] = "x" + email }, Content + "btnupdate");
+            Assert.Contains("The two e-mails must be filled in and match.", manager.Html);
+            await manager.Post(new Dictionary<string, string> { [Content + "txtemail"] = email, [Content + "txtCemail"] = email }, Content + "btnupdate");
+            Assert.Contains("E-mail updated.", manager.Html);
+            await manager.Get("/Manager/Profile.aspx");
+            Assert.Contains("Current e-mail: " + email, manager.Html);
+        }
+    }
+}
