@@ -110,11 +110,11 @@ namespace helloWorld.Users
                     }
                     else
                     {
-                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
                     }
                 }
             }
-            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
         }
 
         public void insertintosecondone()
@@ -199,17 +199,17 @@ namespace helloWorld.Users
                     count = count == DBNull.Value ? null : count;
                     numSessions = Convert.ToInt32(count);
                     con.Close();
-                    if (numSessions > 10)
+                    if (numSessions > 0)
                     {
                         insertintosecondone();
                     }
                     else
                     {
-                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
                     }
                 }
             }
-            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
         }
     }
 }

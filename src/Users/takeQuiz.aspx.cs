@@ -61,7 +61,7 @@ namespace helloWorld.Users
             }
 
             time.Text = DateTime.Now.ToString();
-            con = new SqlConnection("Data Source=db.example;Initial Catalog=test;User ID=sa;Password=<password>");
+            con = new SqlConnection(ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString);
             con.Open();
             qry = "select * from new_question where settype=@settype";
             cmd = new SqlCommand(qry, con);
@@ -258,6 +258,7 @@ namespace helloWorld.Users
             resultupdate.Parameters.AddWithValue("@ResetDate", DateTime.Now.AddYears(1).ToShortDateString());
             resultupdate.ExecuteNonQuery();
             con.Close();
+            Session["score"] = score;
 
             Response.Redirect("~/Users/UserDash2.aspx");
         }

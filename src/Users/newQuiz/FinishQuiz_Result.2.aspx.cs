@@ -151,7 +151,7 @@ namespace helloWorld.Users.newQuiz
                lbtotalCorrectAns.Text = " Your score: " + score.ToString() + "%";
          
                     
-               string d = Response.Cookies["QuizCookies"]["qtype"];
+               string d = hide_TestType.Value;
 
 
             if ((d == "Security" && score >= 85) || (d != "Security" && score >= 80))

@@ -123,14 +123,14 @@ namespace helloWorld.Users.newQuiz
                 }
                 else
                 {
-                    Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+                    Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + quizid.UrlEncode() + "&Attempt=1");
 
                 }
             }
 
 
 
-            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + quizid.UrlEncode() + "&Attempt=1");
 
         }
 

@@ -357,7 +357,8 @@ namespace helloWorld.Users.newQuiz
                 Response.Cookies["QuizCookies"]["Qtime"] = Math.Round(mess, 2).ToString("00.00");
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
 
-                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx");
+                Response.Redirect(string.Format("~/Users/newQuiz/FinishQuiz_Result.aspx?qid={0}&Attempt={1}&time={2}&totalq={3}",
+                    lbqid.Text.UrlEncode(), hide_Attempt.Value.UrlEncode(), Math.Round(mess, 2).ToString("00.00").UrlEncode(), lbTotalQue.Text.UrlEncode()));
             }
         }
 

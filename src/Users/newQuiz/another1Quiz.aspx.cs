@@ -95,7 +95,7 @@ namespace helloWorld.Users.newQuiz
 
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
 
-                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx");
+                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx?qid=" + lbqid.Text.UrlEncode() + "&Attempt=2&time=" + Response.Cookies["QuizCookies"]["Qtime"].UrlEncode() + "&totalq=" + lbTotalQue.Text.UrlEncode());
             }
             else
             {
@@ -188,7 +188,7 @@ namespace helloWorld.Users.newQuiz
                 Response.Cookies["QuizCookies"]["Qtime"] = (Math.Round(((Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text))), 2)).ToString("00.00");
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
 
-                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx");
+                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx?qid=" + lbqid.Text.UrlEncode() + "&Attempt=2&time=" + Response.Cookies["QuizCookies"]["Qtime"].UrlEncode() + "&totalq=" + lbTotalQue.Text.UrlEncode());
             }
         }
 

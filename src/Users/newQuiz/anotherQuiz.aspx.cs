@@ -339,7 +339,8 @@ namespace helloWorld.Users.newQuiz
                 Response.Cookies["QuizCookies"]["Qtime"] = Math.Round(d, 2).ToString("00.00");
 
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
-                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx");
+                Response.Redirect("~/Users/newQuiz/FinishQuiz_Result.aspx?qid=" + lbqid.Text.UrlEncode() + "&Attempt=" + hide_Attempt.Value.UrlEncode()
+                        + "&time=" + Math.Round(d, 2).ToString("00.00").UrlEncode() + "&totalq=" + lbTotalQue.Text.UrlEncode());
             }
 
         }
