@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -44,7 +45,14 @@ namespace Tests
             {
                 var multi = new MultipartFormDataContent();
                 foreach (var kv in form) multi.Add(new StringContent(kv.Value), kv.Key);
-                foreach (var kv in files) multi.Add(new ByteArrayContent(kv.Value.data), kv.Key, kv.Value.name);
+                foreach (var kv in files)
+                {
+                    // Written by hand so that no file chosen goes as a browser sends it: filename="".
+                    var part = new ByteArrayContent(kv.Value.data);
+                    part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + kv.Key + "\"", FileName = "\"" + kv.Value.name + "\"" };
+                    part.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
+                    multi.Add(part);
+                }
                 req.Content = multi;
             }
             return Send(req);

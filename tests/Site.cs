@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace Tests
@@ -34,6 +35,35 @@ namespace Tests
             }, "ctl00$ContentPlaceHolder1$btnSave");
             return name;
         }
+
+        // A quiz made on CreateQuestionDetails, its id read from ManageQuiz's grid, `questions` questions added on addQuizQ; returns name and id.
+        // Every question has four options; its correct answer is the FIRST option (A), whose text is "Right <n>".
+        public static async Task<(string name, string id)> AddQuiz(Browser admin, string category, int questions = 3, string minutes = "10")
+        {
+            var name = await AddCourse(admin, category, minutes);
+            await admin.Get("/Admin/FSSNEW/ManageQuiz.aspx");
+            var row = Regex.Match(admin.Html, "<tr>((?:(?!</tr>).)*<td>" + name + "</td>(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline).Value;
+            var id = Regex.Match(row, "<td>" + name + "</td><td>(\\d+)</td>").Groups[1].Value;
+            if (id == "") throw new Exception("quiz not listed on ManageQuiz: " + name);
+            var add = Regex.Match(row, "name=\"([^\"]*imgbtn)\"").Groups[1].Value;
+            await admin.Post(new Dictionary<string, string> { [add + ".x"] = "5", [add + ".y"] = "5" });
+            const string p = "ctl00$ContentPlaceHolder1$";
+            for (int i = 1; i <= questions; i++)
+                await admin.Post(new Dictionary<string, string>
+                {
+                    [p + "txtQueName"] = $"Question {i} of {name}",
+                    [p + "txtop1"] = "Right " + i,
+                    [p + "txtop2"] = "Wrong B" + i,
+                    [p + "txtop3"] = "Wrong C" + i,
+                    [p + "txtop4"] = "Wrong D" + i,
+                    [p + "DDLAns"] = "A",
+                }, p + "btnSave", files: NoFile(p + "fu_QuestionImage"));
+            if (questions > 0 && !admin.Html.Contains("Successfully Saved")) throw new Exception("question not saved: " + admin.Html);
+            return (name, id);
+        }
+
+        // A file input left empty, as a browser posts it.
+        public static Dictionary<string, (string, byte[])> NoFile(string field) => new() { [field] = ("", Array.Empty<byte>()) };
 
         // Registers an employee at the station on EmployeeRegister; returns the generated user name and password.
         public static async Task<(string user, string password)> AddEmployee(Browser admin, string station)

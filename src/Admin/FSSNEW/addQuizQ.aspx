@@ -1,0 +1,24 @@
+<%@ Page Title="Add question" Language="C#" MasterPageFile="~/Admin/ADMIN.Master" AutoEventWireup="true" CodeBehind="addQuizQ.aspx.cs" Inherits="helloWorld.Admin.FSSNEW.addQuizQ" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server" />
+    <h2>Add question</h2>
+    <p>Quiz id: <asp:Label ID="lbquizid" runat="server" /> <a href="ManageQuiz.aspx">Quizzes</a></p>
+    <p>Question: <asp:TextBox ID="txtQueName" runat="server" TextMode="MultiLine" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="txtQueName" ErrorMessage="Enter the question" ForeColor="Red" /></p>
+    <p>Image (optional): <input type="file" id="fu_QuestionImage" runat="server" accept="image/*" /></p>
+    <p>Option A: <asp:TextBox ID="txtop1" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="txtop1" ErrorMessage="Enter option A" ForeColor="Red" /></p>
+    <p>Option B: <asp:TextBox ID="txtop2" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator3" runat="server" ControlToValidate="txtop2" ErrorMessage="Enter option B" ForeColor="Red" /></p>
+    <p>Option C: <asp:TextBox ID="txtop3" runat="server" /></p>
+    <p>Option D: <asp:TextBox ID="txtop4" runat="server" /></p>
+    <p>Correct answer: <asp:DropDownList ID="DDLAns" runat="server">
+            <asp:ListItem Value="">Select</asp:ListItem>
+            <asp:ListItem>A</asp:ListItem>
+            <asp:ListItem>B</asp:ListItem>
+            <asp:ListItem>C</asp:ListItem>
+            <asp:ListItem>D</asp:ListItem>
+        </asp:DropDownList>
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator6" runat="server" ControlToValidate="DDLAns" InitialValue="" ErrorMessage="Choose the correct answer" ForeColor="Red" /></p>
+    <p><asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /></p>
+</asp:Content>
