@@ -82,7 +82,8 @@ namespace Tests
                 var chosen = options.FirstOrDefault(o => o.Contains("selected")) ?? options.FirstOrDefault();
                 if (chosen != null) form[Attr(m.Value, "name")] = Attr(chosen, "value");
             }
-            foreach (Match m in Regex.Matches(Html, "<textarea[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+            // A browser drops the newline that starts a textarea's content (ASP.NET writes one).
+            foreach (Match m in Regex.Matches(Html, "<textarea[^>]*>\r?\n?(.*?)</textarea>", RegexOptions.Singleline))
                 form[Attr(m.Value, "name")] = WebUtility.HtmlDecode(m.Groups[1].Value);
             return form;
         }

@@ -62,6 +62,30 @@ namespace Tests
             return (name, id);
         }
 
+        // Adds `questions` questions of the older bank (new_question) to test `test` on Admin/Question/Question, creating the test
+        // if it is not listed yet. Every question's correct answer is option 1, whose text is "Right <n>".
+        public static async Task AddBankQuestions(Browser admin, string test, int questions = 3)
+        {
+            for (int i = 1; i <= questions; i++)
+            {
+                await admin.Get("/Admin/Question/Question.aspx");
+                var values = new Dictionary<string, string>
+                {
+                    ["question"] = $"Bank question {i} of {test}",
+                    ["opt1"] = "Right " + i, ["opt2"] = "Wrong 2." + i, ["opt3"] = "Wrong 3." + i, ["opt4"] = "Wrong 4." + i,
+                    ["ans"] = "RadioButton1",
+                };
+                if (admin.Options("testlist").Any(o => o.value == test)) values["testlist"] = test;
+                else
+                {
+                    await admin.Post(null, "ntest");
+                    values["testname"] = test;
+                }
+                await admin.Post(values, "submit");
+                if (!admin.Url.Query.Contains("submited")) throw new Exception("bank question not saved: " + admin.Html);
+            }
+        }
+
         // A file input left empty, as a browser posts it.
         public static Dictionary<string, (string, byte[])> NoFile(string field) => new() { [field] = ("", Array.Empty<byte>()) };
 
