@@ -26,7 +26,7 @@ namespace helloWorld.Admin.FSSNEW
                 }
                 else
                 {
-                    Response.Redirect("~/Admin/FSS/ManageQuiz.aspx");
+                    Response.Redirect("~/Admin/FSSNEW/ManageQuiz.aspx");
                 }
             }
         }

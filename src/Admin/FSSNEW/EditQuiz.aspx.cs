@@ -24,7 +24,7 @@ namespace helloWorld.Admin.FSSNEW
                 }
                 else
                 {
-                    Response.Redirect("~/Admin/FssNew/ManageQuiz.aspx");
+                    Response.Redirect("~/Admin/FSSNEW/ManageQuiz.aspx");
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace helloWorld.Admin.FSSNEW
         }
         protected void btnBack_Click(object sender, EventArgs e)
         {
-            Response.Redirect("~/Admin/FssNew/ManageQuiz.aspx");
+            Response.Redirect("~/Admin/FSSNEW/ManageQuiz.aspx");
         }
     }
 }

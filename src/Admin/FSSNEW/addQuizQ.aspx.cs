@@ -28,7 +28,7 @@ namespace helloWorld.Admin.FSSNEW
                 }
                 else
                 {
-                    Response.Redirect("~/Admin/FSS/ManageQuiz.aspx");
+                    Response.Redirect("~/Admin/FSSNEW/ManageQuiz.aspx");
                 }
             }
         }

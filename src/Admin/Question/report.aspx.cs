@@ -17,12 +17,11 @@ namespace helloWorld.Admin.Question
         protected void Page_Load(object sender, EventArgs e)
         {
             string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
-            SqlConnection con = new SqlConnection(conStr);
+            con = new SqlConnection(conStr);
             con.Open();
             qry = "select * from new_results";
             cmd = new SqlCommand(@qry, con);
             dr = cmd.ExecuteReader();
-            con.Close();
 
         }
     }
