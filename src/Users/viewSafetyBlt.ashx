@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="viewSafetyBlt.ashx.cs" Class="helloWorld.Users.viewSafetyBlt" %>
