@@ -83,7 +83,7 @@ namespace helloWorld.Users
             data += @"If you are unable to view file, you can download from <a href = ""{0}{1}&download=1"">here</a>";
             data += @" or download <a target = ""_blank"" href = ""http://get.adobe.com/reader/"">Adobe PDF Reader</a> to view the file.";
             data += @"</object>";
-            ltEmbed.Text = string.Format(data, ResolveUrl("~/Users/FileCS.ashx?Id="), qid);
+            ltEmbed.Text = string.Format(data, ResolveUrl("~/Users/FileCS.ashx?cid="), qid);
         }
 
         protected void btnAction_click(object sender, EventArgs e)

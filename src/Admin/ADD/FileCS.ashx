@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="helloWorld.Users.FileCS" %>

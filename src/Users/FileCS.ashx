@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="FileCS.ashx.cs" Class="helloWorld.Users.FileCS" %>
