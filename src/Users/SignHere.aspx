@@ -1,0 +1,8 @@
+<%@ Page Title="Sign the bulletin" Language="C#" MasterPageFile="~/Users/User.Master" AutoEventWireup="true" CodeBehind="Sign_Here.aspx.cs" Inherits="helloWorld.Users.SignHere" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h2>Sign the bulletin</h2>
+    <p>Bulletin: <asp:Label ID="safetybltname" runat="server" /></p>
+    <p>I have read this bulletin. Your name: <asp:TextBox ID="safetyName" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="safetyName" ErrorMessage="Type your name to sign" ForeColor="Red" />
+        <asp:Button ID="Button10" runat="server" Text="Sign" OnClick="submitBtn_Click" /></p>
+</asp:Content>
