@@ -34,6 +34,7 @@ namespace helloWorld.Admin
                 Response.ContentType = "application/pdf";
                 Response.AddHeader("content-length", data.Length.ToString());
                 Response.BinaryWrite(data);
+                Response.End();
             }
             
         }
@@ -51,7 +52,7 @@ namespace helloWorld.Admin
                 Label1.Text = "Please select a PDF file";
                 return;
             }
-            string filepath = @"U:/PDF";
+            string filepath = System.Configuration.ConfigurationManager.AppSettings["PdfFolder"];
             string path = Path.Combine(filepath, fileName);
             uploadPDF xml = new uploadPDF()
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web;
@@ -10,7 +11,7 @@ namespace helloWorld.Users
 {
     public partial class viewData : System.Web.UI.Page
     {
-        private string connectionString = "Data Source=dbserver.example;Initial Catalog=test;User ID=sa;Password=<password>";
+        private string connectionString = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
             loadData();
@@ -38,7 +39,7 @@ namespace helloWorld.Users
         {
             if (e.CommandName == "Download")
             {
-                string baseDir = Path.GetFullPath(@"U:\PRIBEVIO_Training\PDF\F1\");
+                string baseDir = Path.GetFullPath(Server.MapPath(ConfigurationManager.AppSettings["TrainingPdfFolder"]));
                 string filePath = Path.GetFullPath(Path.Combine(baseDir, e.CommandArgument?.ToString() ?? ""));
                 if (!filePath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
                 {
@@ -69,7 +70,7 @@ namespace helloWorld.Users
             dtblFiles.Columns.Add("Type", typeof(System.String));
 
             foreach (string filePath in Directory.GetFiles
-            (@"U:\PRIBEVIO_Training\PDF\F1\"))
+            (Server.MapPath(ConfigurationManager.AppSettings["TrainingPdfFolder"])))
             {
                 FileInfo objFile = new FileInfo(filePath);
                 dtblFiles.Rows.Add(objFile.Name, objFile.Length, GetFileTypeByExtension(objFile.Extension));

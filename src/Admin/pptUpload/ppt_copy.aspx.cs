@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.IO;
 using System.Data;
+using System.Configuration;
 namespace helloWorld.Admin.pptUpload
 {
     public partial class ppt : System.Web.UI.Page
@@ -28,7 +29,7 @@ namespace helloWorld.Admin.pptUpload
 
         private static string ResolveMaterialPath(string fileName)
         {
-            string baseDir = Path.GetFullPath(@"U:\PRIBEVIO_Training\CourseMaterials\");
+            string baseDir = Path.GetFullPath(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["CourseMaterialsFolder"]));
             string name = Path.GetFileName(fileName ?? string.Empty);
             if (string.IsNullOrEmpty(name) || name == "." || name == "..")
             {
@@ -85,7 +86,7 @@ namespace helloWorld.Admin.pptUpload
             dt.Columns.Add("Size");
 
             dt.Columns.Add("Type");
-            string[] filesInfo = Directory.GetFiles(@"U:\PRIBEVIO_Training\CourseMaterials\");
+            string[] filesInfo = Directory.GetFiles(Server.MapPath(ConfigurationManager.AppSettings["CourseMaterialsFolder"]));
 
             foreach (string fileName in filesInfo)
             {
