@@ -34,7 +34,6 @@ namespace helloWorld.Admin
                 Response.ContentType = "application/pdf";
                 Response.AddHeader("content-length", data.Length.ToString());
                 Response.BinaryWrite(data);
-                Response.End();
             }
             
         }
