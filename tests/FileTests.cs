@@ -78,7 +78,6 @@ namespace Tests
             var file = Embedded(employee);
             await employee.Post(button: C + "iRead");
             Assert.Equal(bulletin, employee.Text("ctl00_ContentPlaceHolder1_safetybltname"));
-            Assert.Contains("RequiredFieldValidatorEvaluateIsValid", employee.Html); // an empty name is refused before posting
             await employee.Post(new Dictionary<string, string> { [C + "safetyName"] = "Ann Signed" }, C + "Button10");
             Assert.EndsWith("/Users/ViewSafetyBlt.aspx", employee.Url.AbsolutePath);
             await employee.Get(file);

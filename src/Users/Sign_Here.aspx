@@ -9,7 +9,6 @@
         <h2>Sign the bulletin</h2>
         <p>Bulletin: <asp:Label ID="safetybltname" runat="server" /></p>
         <p>I have read this bulletin. Your name: <asp:TextBox ID="safetyName" runat="server" />
-            <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="safetyName" ErrorMessage="Type your name to sign" ForeColor="Red" />
             <asp:Button ID="submitBtn" runat="server" Text="Sign" OnClick="submitBtn_Click" /></p>
     </form>
 </body>
