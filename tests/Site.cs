@@ -130,6 +130,20 @@ namespace Tests
             return (user, "pw" + user);
         }
 
+        // The employee takes the course's quiz (U2): CoursestobeTaken → ShowCoursePdf → PlayQuiz, the first `wrong` questions
+        // answered wrongly, the rest with the right (first) option → FinishQuiz_Result; returns the score it shows
+        // (null when the start goes elsewhere, e.g. to alreadyTaken).
+        public static async Task<string> TakeQuiz(Browser employee, string courseId, int wrong = 0)
+        {
+            const string p = "ctl00$ContentPlaceHolder1$";
+            await employee.Get("/Users/CoursestobeTaken.aspx");
+            await employee.Get(Regex.Match(employee.Html, "href=\"([^\"]*ShowCoursePdf\\.aspx\\?cid=" + courseId + ")\"").Groups[1].Value);
+            await employee.Post(null, p + "ShowButton");
+            for (int i = 0; employee.Url.AbsolutePath.EndsWith("/PlayQuiz.aspx"); i++)
+                await employee.Post(new Dictionary<string, string> { [p + "answer"] = i < wrong ? "RbB" : "RbA" }, p + "btnSubAns");
+            return employee.Text("lbtotalCorrectAns");
+        }
+
         public static async Task<Browser> SignIn(string page, string user, string password)
         {
             var b = new Browser();

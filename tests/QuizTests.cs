@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    public class QuizTests
+    {
+        const string P = "ctl00$ContentPlaceHolder1$";
+
+        // A station, a three-question quiz in a category of its own, and an employee it is assigned to (signed in).
+        static async Task<(Browser employee, string quiz, string id, string category)> Setup()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var category = Site.Unique("Cat");
+            var (quiz, id) = await Site.AddQuiz(admin, category);
+            var (user, password) = await Site.AddEmployee(admin, station);
+            return (await Site.SignIn("/Default.aspx", user, password), quiz, id, category);
+        }
+
+        // The grid row showing this text, and the __doPostBack target of a link button in it.
+        static string Row(Browser b, string text) =>
+            Regex.Match(b.Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
+        static string Target(string row, string text) =>
+            Regex.Match(row, "__doPostBack\\(&#39;([^&]*)&#39;[^\"]*\"[^>]*>" + text + "<").Groups[1].Value;
+
+        // Answers the attempt page's questions (the first `wrong` wrongly) until the result page.
+        static async Task Answer(Browser b, int wrong)
+        {
+            var p = b.Html.Contains(P + "btnSubAns") ? P : "";
+            for (int i = 0; b.Url.AbsolutePath.Contains("Quiz.aspx"); i++)
+                await b.Post(new Dictionary<string, string> { [p + "answer"] = i < wrong ? "RbB" : "RbA" }, p + "btnSubAns");
+        }
+
+        static int AnswerRows(Browser b) => Regex.Matches(b.Html, "<td>Question \\d").Count;
+
+        [Fact]
+        public async Task U2_CourseQuiz_FailThenPass_NoOptionRecordsNothing()
+        {
+            var (employee, quiz, id, _) = await Setup();
+            await employee.Get("/Users/ShowCoursePdf.aspx?cid=" + id);
+            await employee.Post(null, P + "ShowButton");
+            Assert.EndsWith("/PlayQuiz.aspx", employee.Url.AbsolutePath);
+            await employee.Post(null, P + "btnSubAns");
+            Assert.Contains("alert('Please Select at least one Option')", employee.Html);
+            Assert.Equal("1", employee.Text("ctl00_ContentPlaceHolder1_lbNum"));
+
+            Assert.Equal("Your score: 67%", await Site.TakeQuiz(employee, id, wrong: 1));
+            Assert.Equal("Read the Course Material Again!", employee.Text("lbthanksmsg"));
+            Assert.Equal(3, AnswerRows(employee));
+
+            Assert.Equal("Your score: 100%", await Site.TakeQuiz(employee, id));
+            Assert.Equal("Congratulations you passed!", employee.Text("lbthanksmsg"));
+            await employee.Post(null, "BtnBackDone");
+            Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
+        }
+
+        [Fact]
+        public async Task U2_TimedOutAttemptReachesResult_FourthAttemptGoesToAlreadyTaken()
+        {
+            var (employee, _, id, _) = await Setup();
+            await employee.Get("/Users/ShowCoursePdf.aspx?cid=" + id);
+            await employee.Post(null, P + "ShowButton");
+            await employee.Post(new Dictionary<string, string> { [P + "answer"] = "RbA" }, P + "btnSubAns");
+            // the deadline passes (the page keeps it in a hidden field) and the timer ticks
+            await employee.Post(new Dictionary<string, string> { [P + "hide_timeout"] = "2000-01-01 00:00:00" }, target: P + "Timer1");
+            Assert.EndsWith("/FinishQuiz_Result.aspx", employee.Url.AbsolutePath);
+            Assert.Equal("Your score: 33%", employee.Text("lbtotalCorrectAns"));
+            Assert.Equal(1, AnswerRows(employee));
+
+            Assert.Equal("Your score: 100%", await Site.TakeQuiz(employee, id));
+            Assert.Equal("Your score: 100%", await Site.TakeQuiz(employee, id));
+            Assert.Null(await Site.TakeQuiz(employee, id));
+            Assert.EndsWith("/Users/alreadyTaken.aspx", employee.Url.AbsolutePath);
+        }
+
+        [Fact]
+        public async Task U3_CategoryQuizList_AttemptPages_FailPassAndThird()
+        {
+            var (employee, quiz, _, category) = await Setup();
+            string[] pages = { "/anotherQuiz.aspx", "/another1Quiz.aspx", "/another2Quiz.aspx" };
+            for (int attempt = 0; attempt < 3; attempt++)
+            {
+                await employee.Get("/Users/UserDash3.aspx");
+                await employee.Post(null, target: employee.LinkTarget(category));
+                await employee.Post(null, target: Target(Row(employee, quiz), "View"));
+                Assert.Contains("FileCS.ashx", employee.Html);
+                await employee.Post(null, P + "ShowButton");
+                Assert.EndsWith(pages[attempt], employee.Url.AbsolutePath);
+                await Answer(employee, attempt == 0 ? 1 : 0);
+                Assert.Equal(attempt == 0 ? "Your score: 67%" : "Your score: 100%", employee.Text("lbtotalCorrectAns"));
+            }
+            await employee.Get("/Users/UserDash3.aspx");
+            await employee.Post(null, target: employee.LinkTarget(category));
+            Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
+        }
+
+        [Fact]
+        public async Task U4_QuizList_NextAttempt_FailThenPass()
+        {
+            var (employee, quiz, _, _) = await Setup();
+            await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
+            await employee.Post(null, target: Target(Row(employee, quiz), "Start"));
+            Assert.EndsWith("/anotherQuiz.aspx", employee.Url.AbsolutePath);
+            await Answer(employee, 1);
+            Assert.Equal("Your score: 67%", employee.Text("lbtotalCorrectAns"));
+            Assert.Equal("Read the Course Material Again!", employee.Text("lbthanksmsg"));
+
+            await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
+            await employee.Post(null, target: Target(Row(employee, quiz), "Start"));
+            Assert.EndsWith("/another1Quiz.aspx", employee.Url.AbsolutePath);
+            await Answer(employee, 0);
+            Assert.Equal("Congratulations you passed!", employee.Text("lbthanksmsg"));
+            await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
+            Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
+        }
+    }
+}
