@@ -116,5 +116,20 @@ namespace Tests
             await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
             Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
         }
+
+        [Fact]
+        public async Task U5_BankTest_QuestionByQuestion_ScoreSaved()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var course = await Site.AddCourse(admin, Site.Unique("Cat"));
+            await Site.AddBankQuestions(admin, course);
+            var (user, password) = await Site.AddEmployee(admin, station);
+            var employee = await Site.SignIn("/Default.aspx", user, password);
+
+            Assert.Equal("your score is 67% and your compliant is No", await Site.TakeBankTest(employee, course, wrong: 1));
+            await employee.Get("/Users/UserDash2.aspx");
+            Assert.Matches("<td>No</td><td>67</td>", Row(employee, course));
+        }
     }
 }

@@ -144,6 +144,21 @@ namespace Tests
             return employee.Text("lbtotalCorrectAns");
         }
 
+        // The employee takes the older bank test of an assigned course (U5): UserDash2 → takeQuiz, question by question
+        // (the first `wrong` answered wrongly, the rest with the right option 1), Finish → quiz.aspx; returns what it shows.
+        public static async Task<string> TakeBankTest(Browser employee, string test, int wrong = 0)
+        {
+            await employee.Get("/Users/UserDash2.aspx");
+            var row = Regex.Match(employee.Html, "<tr>(?:(?!</tr>).)*<td>" + Regex.Escape(test) + "</td>", RegexOptions.Singleline).Value;
+            await employee.Post(null, target: Regex.Match(row, "__doPostBack\\(&#39;([^&]*lnkTake)&#39;").Groups[1].Value);
+            var count = int.Parse(Regex.Match(employee.Text("msg") ?? "", "of (\\d+)").Groups[1].Value);
+            for (int i = 0; i < count; i++)
+                await employee.Post(new Dictionary<string, string> { ["answer"] = i < wrong ? "RadioButton2" : "RadioButton1" }, "next");
+            await employee.Post(null, "finish");
+            await employee.Post(null, target: Regex.Match(row, "__doPostBack\\(&#39;([^&]*lnkdnl)&#39;").Groups[1].Value);
+            return employee.Text("lblresult");
+        }
+
         public static async Task<Browser> SignIn(string page, string user, string password)
         {
             var b = new Browser();
