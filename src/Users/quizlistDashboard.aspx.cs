@@ -83,7 +83,7 @@ namespace helloWorld.Users
             data += @"If you are unable to view file, you can download from <a href = ""{0}{1}&download=1"">here</a>";
             data += @" or download <a target = ""_blank"" href = ""http://get.adobe.com/reader/"">Adobe PDF Reader</a> to view the file.";
             data += @"</object>";
-            ltEmbed.Text = string.Format(data, ResolveUrl("~/Users/FileCS.ashx?Id="), qid);
+            ltEmbed.Text = string.Format(data, ResolveUrl("~/Users/FileCS.ashx?cid="), qid);
         }
 
         protected void btnAction_click(object sender, EventArgs e)
@@ -110,11 +110,11 @@ namespace helloWorld.Users
                     }
                     else
                     {
-                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
                     }
                 }
             }
-            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
         }
 
         public void insertintosecondone()
@@ -199,17 +199,17 @@ namespace helloWorld.Users
                     count = count == DBNull.Value ? null : count;
                     numSessions = Convert.ToInt32(count);
                     con.Close();
-                    if (numSessions > 10)
+                    if (numSessions > 0)
                     {
                         insertintosecondone();
                     }
                     else
                     {
-                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+                        Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
                     }
                 }
             }
-            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx");
+            Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
         }
     }
 }
