@@ -104,11 +104,12 @@ namespace Tests
         }
 
         [Fact]
-        public async Task M6_UserToCourseToResult()
+        public async Task M6_UserToCourseToResult_AnswerByAnswer()
         {
             var (admin, manager, station, _) = await Station();
-            var course = await Site.AddCourse(admin, "Safety");
-            var (user, _) = await Site.AddEmployee(admin, station);
+            var (course, id) = await Site.AddQuiz(admin, "Safety", 3);
+            var (user, password) = await Site.AddEmployee(admin, station);
+            await Site.TakeQuiz(await Site.SignIn("/Default.aspx", user, password), id, wrong: 1);
 
             await manager.Get("/Manager/UserSummary.aspx");
             await manager.Post(new Dictionary<string, string> { [Content + "txt_SearchUserName"] = user }, Content + "btnadd");
@@ -119,6 +120,11 @@ namespace Tests
             await manager.Post(target: target);
             Assert.EndsWith("/Manager/UserCourseDetail.aspx", manager.Url.AbsolutePath);
             Assert.Equal(course, manager.Text("ctl00_ContentPlaceHolder1_lbl_CourseName"));
+            Assert.Equal("2", manager.Text("ctl00_ContentPlaceHolder1_lbl_TotalPoint"));
+            Assert.Equal("3", manager.Text("ctl00_ContentPlaceHolder1_lbl_TotalQuestion"));
+            Assert.NotEqual("", manager.Text("ctl00_ContentPlaceHolder1_lbl_CompleteDate"));
+            Assert.Contains("Answer: Wrong B1 | Correct: Right 1 | Point: 0", manager.Html);
+            Assert.Contains("Answer: Right 3 | Correct: Right 3 | Point: 1", manager.Html);
         }
 
         [Fact]
@@ -155,14 +161,15 @@ namespace Tests
         public async Task M8_ResetUsersThenResetCourse()
         {
             var (admin, manager, station, other) = await Station();
-            var course = await Site.AddCourse(admin, "Safety");
-            var (user, _) = await Site.AddEmployee(admin, station);
+            var (course, id) = await Site.AddQuiz(admin, "Safety", 1);
+            var (user, password) = await Site.AddEmployee(admin, station);
             var (theirs, _) = await Site.AddEmployee(admin, other);
+            await Site.TakeQuiz(await Site.SignIn("/Default.aspx", user, password), id);
 
-            // ResetUsers archives the row, then marks it reset today (Completed is today's date)
+            // ResetUsers archives the passed row, then marks it reset today (Completed is today's date)
             await manager.Get("/Manager/Reset/ResetUsers.aspx");
             Assert.DoesNotContain(theirs, manager.Html);
-            Assert.Contains("|No|0|&nbsp;|", RowOf(manager, course + "<"));
+            Assert.Contains("|Yes|100|", RowOf(manager, course + "<"));
             var (target, argument) = RowLink(manager, course + "<", "Reset");
             await manager.Post(target: target, argument: argument);
             var row = RowOf(manager, course + "<");
