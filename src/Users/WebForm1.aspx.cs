@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace helloWorld.Users
 {
     public partial class WebForm1 : System.Web.UI.Page
     {
-        private string connectionString = "Data Source=dbserver.example;Initial Catalog=test;User ID=sa;Password=<password>";
+        private string connectionString = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         SqlConnection con1 = new SqlConnection();
         SqlCommand cmd1 = new SqlCommand();
         DataTable dt = new DataTable();

@@ -17,6 +17,7 @@ namespace helloWorld.Users
         protected void Page_Load(object sender, EventArgs e)
         {
             string user = Session["user"].ToString();
+            BindGridViewData();
 
 
 
