@@ -57,6 +57,7 @@ sealed class Tx
             }
             var t = T[i];
             if (IsDbo(t) && i < b && T[i + 1].TokenType == TSqlTokenType.Dot) { i += 2; continue; }
+            if (i > a && T[i - 1].TokenType is TSqlTokenType.Integer or TSqlTokenType.Numeric or TSqlTokenType.Real or TSqlTokenType.Money && char.IsLetter(t.Text[0])) sb.Append(' ');
             sb.Append(Tok(i));
             i++;
         }
