@@ -75,25 +75,28 @@ namespace Tests
         }
 
         [Fact]
-        public async Task A18_QuestionBank_AddToTest_PaperviewListsThem_ReportAndAnswersOpen()
+        public async Task A18_QuestionBank_AddToTest_PaperviewListsThem_ResultsAndAnswersShow()
         {
             var admin = await AdminTests.SignIn();
             await admin.Get("/Admin/Question/Question.aspx");
             await admin.Post(null, "submit");
             Assert.Equal("Please enter question and option first", admin.Text("msg1"));
 
-            var test = Site.Unique("Test");
+            var station = await Site.AddStation(admin);
+            var test = await Site.AddCourse(admin, "Safety");
             await Site.AddBankQuestions(admin, test, 2);
             await admin.Post(null, "paperview");
             Assert.Matches($"<td>{test}</td><td>\\d+</td><td>Bank question 2 of {test}</td><td>Right 2</td>.*?<td>1</td>", admin.Html);
 
-            // new_results and new_userAnswers rows are written by the employee's takeQuiz (job U5); here the pages open and filter.
+            // an employee takes the test (job U5): its result and answers show on report and userSelectedAnswers
+            var (user, password) = await Site.AddEmployee(admin, station);
+            await Site.TakeBankTest(await Site.SignIn("/Default.aspx", user, password), test, wrong: 1);
             await admin.Get("/Admin/Question/report.aspx");
-            Assert.Contains("<th>Final score</th>", admin.Html);
+            Assert.Matches($"<td>{user}</td>.*?<td>{test}</td>", admin.Html);
             await admin.Get("/Admin/Question/userSelectedAnswers.aspx");
             await admin.Post(new Dictionary<string, string> { ["testlist"] = test }, target: "testlist");
             Assert.Matches("id=\"HiddenField1\"[^>]*value=\"" + test + "\"", admin.Html);
-            Assert.Contains("<th>Selected answer</th>", admin.Html);
+            Assert.Matches($"<td>{user}</td><td>[^<]+</td><td>{test}</td><td>Bank question 1 of {test}</td>\\s*<td>2</td><td>1</td>", admin.Html);
         }
 
         [Fact]
