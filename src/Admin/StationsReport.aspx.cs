@@ -47,7 +47,7 @@ namespace helloWorld.Admin
                     count2 = (int)myCommand.ExecuteScalar();
                     myConnection.Close();
                 }
-                total = ((count2 / count) * 100);
+                total = count != 0 ? ((count2 / count) * 100) : 0;
                 finaltotal = 100 - total;
                 string formattedValue = Math.Round(finaltotal, 2, MidpointRounding.AwayFromZero).ToString();
                 lvlReport.Text = formattedValue + " %";
