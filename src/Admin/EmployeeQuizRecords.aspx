@@ -18,11 +18,14 @@
         </Columns>
     </asp:GridView>
     <asp:SqlDataSource ID="DBDDLocation" runat="server" ConnectionString="<%$ ConnectionStrings:testConnectionString %>" SelectCommand="SelectAllLocation" SelectCommandType="StoredProcedure" />
-    <asp:SqlDataSource ID="DBDDEmployee" runat="server" ConnectionString="<%$ ConnectionStrings:testConnectionString %>" SelectCommand="SelectIdNameFromUserWhereLocation" SelectCommandType="StoredProcedure">
+    <asp:SqlDataSource ID="DBDDEmployee" runat="server" ConnectionString="<%$ ConnectionStrings:testConnectionString %>" SelectCommand="SELECT '' AS UserName, '(choose an employee)' AS FullName, 0 AS Sort UNION ALL SELECT UserName, CONCAT(FirstName, ' ', LastName), 1 FROM tblUser WHERE Location = @Location ORDER BY Sort, FullName">
         <SelectParameters><asp:ControlParameter Name="Location" ControlID="DDLocation" PropertyName="SelectedValue" /></SelectParameters>
     </asp:SqlDataSource>
     <asp:SqlDataSource ID="DBCOURSE" runat="server" ConnectionString="<%$ ConnectionStrings:testConnectionString %>"
-        SelectCommand="SELECT CourseID, CourseName, CourseCat, Compliant, Score, Completed, ResetDate FROM Course WHERE Username = @Username ORDER BY CourseName">
-        <SelectParameters><asp:ControlParameter Name="Username" ControlID="DDEmployee" PropertyName="SelectedValue" /></SelectParameters>
+        SelectCommand="SELECT CourseID, CourseName, CourseCat, Compliant, Score, Completed, ResetDate FROM Course WHERE Username = @Username AND Username IN (SELECT UserName FROM tblUser WHERE Location = @Location) ORDER BY CourseName">
+        <SelectParameters>
+            <asp:ControlParameter Name="Username" ControlID="DDEmployee" PropertyName="SelectedValue" />
+            <asp:ControlParameter Name="Location" ControlID="DDLocation" PropertyName="SelectedValue" />
+        </SelectParameters>
     </asp:SqlDataSource>
 </asp:Content>

@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    // Admin compliance, course assignment, records, reports, resets and menus (A2, A6-A11, A20).
+    public class AdminReportTests
+    {
+        const string C = "ctl00$ContentPlaceHolder1$";
+
+        // An employee with a chosen user name (RegisterUser assigns no course); returns user name and last name.
+        static async Task<(string user, string last)> AddUser(Browser admin, string station)
+        {
+            var user = Site.Unique("u");
+            var last = Site.Unique("Last");
+            await admin.Get("/Admin/RegisterUser.aspx");
+            await admin.Post(new Dictionary<string, string>
+            {
+                [C + "txtFname"] = "Eve", [C + "txtLname"] = last, [C + "txtEmployeeId"] = "5",
+                [C + "drpLocation"] = station, [C + "txtUserName"] = user, [C + "txtPassword"] = "pw", [C + "txtCpassword"] = "pw",
+            }, C + "btnstuadd");
+            Assert.Contains("Employee registered.", admin.Html);
+            return (user, last);
+        }
+
+        // Assigns a course on AssignCourse, or on Question/finalQuiz when a category is given.
+        static async Task Assign(Browser admin, string station, string user, string course, string score, string category = null)
+        {
+            await admin.Get(category == null ? "/Admin/AssignCourse.aspx" : "/Admin/Question/finalQuiz.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "DropDownList1"] = station }, target: C + "DropDownList1");
+            if (category != null)
+                await admin.Post(new Dictionary<string, string> { [C + "DropDownCourseType"] = category }, target: C + "DropDownCourseType");
+            await admin.Post(new Dictionary<string, string> { [C + "UserDropdownList"] = user, [C + "DropDownListCourseName"] = course }, target: C + "DropDownListCourseName");
+            await admin.Post(new Dictionary<string, string> { [C + "txtscore"] = score }, C + "btnadd");
+            Assert.Contains("Course assigned.", admin.Html);
+        }
+
+        // The data rows of a grid: each row's markup and its cells' text.
+        static List<(string html, string[] cells)> Rows(Browser b, string grid)
+        {
+            var table = Regex.Match(b.Html, "<table[^>]*id=\"ctl00_ContentPlaceHolder1_" + grid + "\".*?</table>", RegexOptions.Singleline).Value;
+            return Regex.Matches(table, "<tr>(.*?)</tr>", RegexOptions.Singleline).Select(r => r.Groups[1].Value).Where(r => r.Contains("<td"))
+                .Select(r => (r, Regex.Matches(r, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
+                    .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()).ToArray())).ToList();
+        }
+
+        static decimal Percent(string text) => decimal.Parse(text.Split(' ')[0], CultureInfo.InvariantCulture);
+
+        static async Task<decimal> StationPercent(Browser admin, string page, string station)
+        {
+            await admin.Get(page);
+            await admin.Post(new Dictionary<string, string> { [C + "DDStations"] = station }, C + "btnok");
+            return Percent(admin.Text("ctl00_ContentPlaceHolder1_lvlReport"));
+        }
+
+        [Fact]
+        public async Task A2_StationAndOverallCompliance()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var course = await Site.AddCourse(admin, "Safety");
+            var (user, _) = await AddUser(admin, station);
+            await AddUser(admin, station);
+            await Assign(admin, station, user, course, "0");
+
+            Assert.Equal(50m, await StationPercent(admin, "/Admin/StationsReport.aspx", station));
+            Assert.Equal(50m, await StationPercent(admin, "/Admin/AdminHomePage.aspx", station));
+            Assert.InRange(Percent(admin.Text("ctl00_ContentPlaceHolder1_Overall")), 0m, 100m);
+            // a station with no employee yet
+            Assert.Equal(100m, await StationPercent(admin, "/Admin/StationsReport.aspx", await Site.AddStation(admin)));
+        }
+
+        [Fact]
+        public async Task A6_A7_AssignOnBothPages_RecordsListThem_TrashRemovesOne()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            string cat1 = Site.Unique("Cat"), cat2 = Site.Unique("Cat");
+            string course1 = await Site.AddCourse(admin, cat1), course2 = await Site.AddCourse(admin, cat2);
+            var (user, _) = await AddUser(admin, station);
+            await Assign(admin, station, user, course1, "70");
+            await Assign(admin, station, user, course2, "80", cat2);
+            // a score left empty is stopped in the browser by the page's validator
+            Assert.Matches("controltovalidate = \"ctl00_ContentPlaceHolder1_txtscore\"", admin.Html);
+
+            await admin.Get("/Admin/EmployeeQuizRecords.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "DDLocation"] = station }, target: C + "DDLocation");
+            await admin.Post(new Dictionary<string, string> { [C + "DDEmployee"] = user }, target: C + "DDEmployee");
+            var rows = Rows(admin, "GridView1");
+            Assert.Equal(new[] { (course1, cat1, "No", "70"), (course2, cat2, "No", "80") },
+                rows.Select(r => (r.cells[2], r.cells[3], r.cells[4], r.cells[5])).OrderBy(r => r.Item1 == course1 ? 0 : 1));
+
+            var trash = Regex.Match(rows.Single(r => r.cells[2] == course1).html, "name=\"([^\"]*trash)\"").Groups[1].Value;
+            await admin.Post(new Dictionary<string, string> { [trash + ".x"] = "5", [trash + ".y"] = "5" });
+            Assert.Equal(new[] { course2 }, Rows(admin, "GridView1").Select(r => r.cells[2]));
+        }
+
+        [Fact]
+        public async Task A8_ComplianceReports_FilterAndPage()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            string cat1 = Site.Unique("Cat"), cat2 = Site.Unique("Cat");
+            string course1 = await Site.AddCourse(admin, cat1), course2 = await Site.AddCourse(admin, cat2);
+            var users = new List<string>();
+            for (int i = 0; i < 3; i++)
+            {
+                var (user, _) = await AddUser(admin, station);
+                users.Add(user);
+                await Assign(admin, station, user, course1, "10");
+                await Assign(admin, station, user, course2, "20");
+            }
+
+            await admin.Get("/Admin/CustomizeComplianceReport.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "ddl_Station"] = station }, target: C + "ddl_Station");
+            await admin.Post(new Dictionary<string, string> { [C + "Report"] = "rb_NonComplianceReport" }, target: C + "rb_NonComplianceReport");
+            var form = new Dictionary<string, string> { [C + "dp_BeginDate"] = DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) };
+            async Task<List<string[]>> Run(string field = null, string value = null)
+            {
+                var values = new Dictionary<string, string>(form) { [C + "ddl_Users"] = "-1", [C + "ddl_Course"] = "-1", [C + "ddl_Category"] = "All Categories" };
+                if (field != null) values[C + field] = value;
+                await admin.Post(values, C + "btn_RunReport");
+                return Rows(admin, "gv_Report").Select(r => r.cells).Where(c => c.Length > 3).ToList();
+            }
+            var page1 = await Run();
+            Assert.Equal(5, page1.Count);
+            Assert.All(page1, r => Assert.Equal(station, r[3]));
+            await admin.Post(target: C + "gv_Report", argument: "Page$2");
+            Assert.Single(Rows(admin, "gv_Report").Where(r => r.cells.Length > 3));
+
+            Assert.All(await Run("ddl_Users", users[1]), r => Assert.Equal(users[1], r[0]));
+            Assert.Equal(2, (await Run("ddl_Users", users[1])).Count);
+            var courseId = admin.Options(C + "ddl_Course").Single(o => o.text == course2).value;
+            Assert.Equal(3, (await Run("ddl_Course", courseId)).Count(r => r[5] == course2));
+            Assert.Equal(3, (await Run("ddl_Category", cat1)).Count(r => r[6] == cat1));
+            form[C + "dp_BeginDate"] = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            Assert.Empty(await Run());
+            Assert.Contains("No records match.", admin.Html);
+
+            // the compliance report of the same station has no compliant row yet
+            await admin.Post(new Dictionary<string, string> { [C + "Report"] = "rb_ComplianceReport" }, target: C + "rb_ComplianceReport");
+            form[C + "dp_BeginDate"] = "01/01/2000";
+            form[C + "dp_EndDate"] = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            Assert.Empty(await Run());
+
+            // the smaller report: station, compliance, then one user
+            await admin.Get("/Admin/complianceReport.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "DropDownList1"] = "No", [C + "DDStations"] = station }, target: C + "DDStations");
+            Assert.Equal(6, Rows(admin, "GridView1").Count);
+            await admin.Post(new Dictionary<string, string> { [C + "DDUsers"] = users[2] }, target: C + "DDUsers");
+            Assert.Equal(new[] { users[2], users[2] }, Rows(admin, "GridView1").Select(r => r.cells[0]));
+        }
+
+        [Fact]
+        public async Task A9_NonCompliantEmployeesOfAStation()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var course = await Site.AddCourse(admin, "Safety");
+            var (late, _) = await AddUser(admin, station);
+            await AddUser(admin, station);
+            await Assign(admin, station, late, course, "0");
+
+            await admin.Get("/Admin/NonCompliantEmp.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "locationDrp"] = station }, target: C + "locationDrp");
+            Assert.Equal(new[] { late }, Rows(admin, "GridView1").Select(r => r.cells[0]));
+        }
+
+        [Fact]
+        public async Task A10_UserSearch_AndEmployeeSignIns()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var (user, last) = await AddUser(admin, station);
+            await AddUser(admin, station);
+
+            await admin.Get("/Admin/UserList.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = last }, C + "btnadd");
+            Assert.Equal(new[] { user }, Rows(admin, "GridView1").Select(r => r.cells[0]));
+            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = station }, C + "btnadd");
+            Assert.Equal(2, Rows(admin, "GridView1").Count);
+            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = Site.Unique("none") }, C + "btnadd");
+            Assert.Contains("No user found.", admin.Html);
+
+            await Site.SignIn("/Default.aspx", user, "pw");
+            await Site.SignIn("/Default.aspx", user, "pw");
+            await admin.Get("/Admin/EmployeeLoginReport.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = user }, C + "btnadd");
+            Assert.Equal(new[] { user, user }, Rows(admin, "GridView1").Select(r => r.cells[1]));
+        }
+
+        [Fact]
+        public async Task A11_ResetAnEmployeesCourse()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var course = await Site.AddCourse(admin, "Safety");
+            var (user, last) = await AddUser(admin, station);
+            await Assign(admin, station, user, course, "80");
+
+            await admin.Get("/Admin/ResetCourseA.aspx");
+            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = Site.Unique("none") }, C + "btnSearch");
+            Assert.Contains("No Records Found", admin.Html);
+            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = last }, C + "btnSearch");
+            var row = Rows(admin, "grdQuizList").Single();
+            Assert.Equal((user, course, "80"), (row.cells[2], row.cells[6], row.cells[9]));
+
+            await admin.Post(target: admin.LinkTarget("Reset"));
+            row = Rows(admin, "grdQuizList").Single();
+            Assert.Equal((course, "No", "0"), (row.cells[6], row.cells[8], row.cells[9]));
+        }
+
+        [Fact]
+        public async Task A20_MenusAndListsOpen()
+        {
+            var admin = await AdminTests.SignIn();
+            var station = await Site.AddStation(admin);
+            var course = await Site.AddCourse(admin, "Safety");
+            var (user, _) = await AddUser(admin, station);
+            await Assign(admin, station, user, course, "55");
+
+            await admin.Get("/Admin/Display/userQuizResult.aspx");
+            Assert.Contains(Rows(admin, "GridView1"), r => r.cells[0] == user && r.cells[4] == course && r.cells[6] == "55");
+
+            foreach (var (hub, count) in new[] { ("addPart.aspx", 11), ("AssignTestMaterials/TestMaterialsAdd.aspx", 3), ("Register/addRegister.aspx", 4),
+                ("View/addView.aspx", 12), ("upload/addUpload.aspx", 4) })
+            {
+                await admin.Get("/Admin/" + hub);
+                var page = admin.Url;
+                var targets = Regex.Matches(admin.Html, "(?:location\\.href=&#39;|<li><a href=\")([^&\"]*)").Select(m => m.Groups[1].Value).ToList();
+                Assert.Equal(count, targets.Count);
+                foreach (var target in targets)
+                {
+                    await admin.Get(new Uri(page, target).AbsolutePath);
+                    Assert.EndsWith(target.Split('/').Last(), admin.Url.AbsolutePath);
+                    Assert.Contains("__VIEWSTATE", admin.Html);
+                }
+            }
+
+            await admin.Get("/Admin/ADD/allList.aspx");
+            Assert.Contains("Safety bulletins and test materials", admin.Html);
+        }
+    }
+}
