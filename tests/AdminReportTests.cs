@@ -228,6 +228,12 @@ namespace Tests
             await admin.Get("/Admin/Display/userQuizResult.aspx");
             Assert.Contains(Rows(admin, "GridView1"), r => r.cells[0] == user && r.cells[4] == course && r.cells[6] == "55");
 
+            var bulletin = Site.Unique("b") + ".pdf";
+            await admin.Get("/Admin/ADD/addSafteyBlt.aspx");
+            await admin.Post(button: C + "btnUpload", files: new Dictionary<string, (string, byte[])> { [C + "FileUpload1"] = (bulletin, new byte[] { 37, 80, 68, 70 }) });
+            await admin.Get("/Admin/ADD/allList.aspx");
+            Assert.Contains(Rows(admin, "GridView1"), r => r.cells[0] == "Safety bulletin" && r.cells[2] == bulletin);
+
             foreach (var (hub, count) in new[] { ("addPart.aspx", 11), ("AssignTestMaterials/TestMaterialsAdd.aspx", 3), ("Register/addRegister.aspx", 4),
                 ("View/addView.aspx", 12), ("upload/addUpload.aspx", 4) })
             {
@@ -242,9 +248,6 @@ namespace Tests
                     Assert.Contains("__VIEWSTATE", admin.Html);
                 }
             }
-
-            await admin.Get("/Admin/ADD/allList.aspx");
-            Assert.Contains("Safety bulletins and test materials", admin.Html);
         }
     }
 }
