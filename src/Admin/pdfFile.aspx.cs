@@ -51,7 +51,7 @@ namespace helloWorld.Admin
                 Label1.Text = "Please select a PDF file";
                 return;
             }
-            string filepath = @"U:/PDF";
+            string filepath = System.Configuration.ConfigurationManager.AppSettings["PdfFolder"];
             string path = Path.Combine(filepath, fileName);
             uploadPDF xml = new uploadPDF()
             {
