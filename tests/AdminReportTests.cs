@@ -6,6 +6,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
+using Form = System.Collections.Generic.Dictionary<string, string>;
 
 namespace Tests
 {
@@ -17,10 +18,9 @@ namespace Tests
         // An employee with a chosen user name (RegisterUser assigns no course); returns user name and last name.
         static async Task<(string user, string last)> AddUser(Browser admin, string station)
         {
-            var user = Site.Unique("u");
-            var last = Site.Unique("Last");
+            string user = Site.Unique("u"), last = Site.Unique("Last");
             await admin.Get("/Admin/RegisterUser.aspx");
-            await admin.Post(new Dictionary<string, string>
+            await admin.Post(new Form
             {
                 [C + "txtFname"] = "Eve", [C + "txtLname"] = last, [C + "txtEmployeeId"] = "5",
                 [C + "drpLocation"] = station, [C + "txtUserName"] = user, [C + "txtPassword"] = "pw", [C + "txtCpassword"] = "pw",
@@ -33,11 +33,11 @@ namespace Tests
         static async Task Assign(Browser admin, string station, string user, string course, string score, string category = null)
         {
             await admin.Get(category == null ? "/Admin/AssignCourse.aspx" : "/Admin/Question/finalQuiz.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "DropDownList1"] = station }, target: C + "DropDownList1");
+            await Pick(admin, "DropDownList1", station);
             if (category != null)
-                await admin.Post(new Dictionary<string, string> { [C + "DropDownCourseType"] = category }, target: C + "DropDownCourseType");
-            await admin.Post(new Dictionary<string, string> { [C + "UserDropdownList"] = user, [C + "DropDownListCourseName"] = course }, target: C + "DropDownListCourseName");
-            await admin.Post(new Dictionary<string, string> { [C + "txtscore"] = score }, C + "btnadd");
+                await Pick(admin, "DropDownCourseType", category);
+            await admin.Post(new Form { [C + "UserDropdownList"] = user, [C + "DropDownListCourseName"] = course }, target: C + "DropDownListCourseName");
+            await Press(admin, "btnadd", "txtscore", score);
             Assert.Contains("Course assigned.", admin.Html);
         }
 
@@ -50,28 +50,43 @@ namespace Tests
                     .Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()).ToArray())).ToList();
         }
 
+        // Chooses a value in a drop-down list that posts back.
+        static Task Pick(Browser b, string field, string value) => b.Post(new Form { [C + field] = value }, target: C + field);
+
+        // Types a value into a field and presses a button.
+        static Task Press(Browser b, string button, string field, string value) => b.Post(new Form { [C + field] = value }, C + button);
+
+        static string Day(int days) => DateTime.Today.AddDays(days).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+
         static decimal Percent(string text) => decimal.Parse(text.Split(' ')[0], CultureInfo.InvariantCulture);
 
         static async Task<decimal> StationPercent(Browser admin, string page, string station)
         {
             await admin.Get(page);
-            await admin.Post(new Dictionary<string, string> { [C + "DDStations"] = station }, C + "btnok");
+            await Press(admin, "btnok", "DDStations", station);
             return Percent(admin.Text("ctl00_ContentPlaceHolder1_lvlReport"));
         }
 
         [Fact]
-        public async Task A2_StationAndOverallCompliance()
+        public async Task A2_StationAndOverallCompliance_ChangeWhenAnEmployeeBecomesCompliant()
         {
             var admin = await AdminTests.SignIn();
             var station = await Site.AddStation(admin);
-            var course = await Site.AddCourse(admin, "Safety");
+            var (course, id) = await Site.AddQuiz(admin, "Safety", 1);
             var (user, _) = await AddUser(admin, station);
             await AddUser(admin, station);
             await Assign(admin, station, user, course, "0");
 
             Assert.Equal(50m, await StationPercent(admin, "/Admin/StationsReport.aspx", station));
             Assert.Equal(50m, await StationPercent(admin, "/Admin/AdminHomePage.aspx", station));
-            Assert.InRange(Percent(admin.Text("ctl00_ContentPlaceHolder1_Overall")), 0m, 100m);
+            var overall = admin.Text("ctl00_ContentPlaceHolder1_Overall");
+            Assert.InRange(Percent(overall), 0, 100);
+
+            Assert.Equal("Your score: 100%", await Site.TakeQuiz(await Site.SignIn("/Default.aspx", user, "pw"), id));
+            Assert.Equal(100m, await StationPercent(admin, "/Admin/StationsReport.aspx", station));
+            Assert.Equal(100m, await StationPercent(admin, "/Admin/AdminHomePage.aspx", station));
+            // other tests add employees meanwhile: the overall figure is only seen to move
+            Assert.NotEqual(overall, admin.Text("ctl00_ContentPlaceHolder1_Overall"));
             // a station with no employee yet
             Assert.Equal(100m, await StationPercent(admin, "/Admin/StationsReport.aspx", await Site.AddStation(admin)));
         }
@@ -87,17 +102,17 @@ namespace Tests
             await Assign(admin, station, user, course1, "70");
             await Assign(admin, station, user, course2, "80", cat2);
             // a score left empty is stopped in the browser by the page's validator
-            Assert.Matches("controltovalidate = \"ctl00_ContentPlaceHolder1_txtscore\"", admin.Html);
+            Assert.Contains("controltovalidate = \"ctl00_ContentPlaceHolder1_txtscore\"", admin.Html);
 
             await admin.Get("/Admin/EmployeeQuizRecords.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "DDLocation"] = station }, target: C + "DDLocation");
-            await admin.Post(new Dictionary<string, string> { [C + "DDEmployee"] = user }, target: C + "DDEmployee");
+            await Pick(admin, "DDLocation", station);
+            await Pick(admin, "DDEmployee", user);
             var rows = Rows(admin, "GridView1");
             Assert.Equal(new[] { (course1, cat1, "No", "70"), (course2, cat2, "No", "80") },
                 rows.Select(r => (r.cells[2], r.cells[3], r.cells[4], r.cells[5])).OrderBy(r => r.Item1 == course1 ? 0 : 1));
 
             var trash = Regex.Match(rows.Single(r => r.cells[2] == course1).html, "name=\"([^\"]*trash)\"").Groups[1].Value;
-            await admin.Post(new Dictionary<string, string> { [trash + ".x"] = "5", [trash + ".y"] = "5" });
+            await admin.Post(new Form { [trash + ".x"] = "5", [trash + ".y"] = "5" });
             Assert.Equal(new[] { course2 }, Rows(admin, "GridView1").Select(r => r.cells[2]));
         }
 
@@ -107,7 +122,8 @@ namespace Tests
             var admin = await AdminTests.SignIn();
             var station = await Site.AddStation(admin);
             string cat1 = Site.Unique("Cat"), cat2 = Site.Unique("Cat");
-            string course1 = await Site.AddCourse(admin, cat1), course2 = await Site.AddCourse(admin, cat2);
+            var (course1, id1) = await Site.AddQuiz(admin, cat1, 1);
+            var course2 = await Site.AddCourse(admin, cat2);
             var users = new List<string>();
             for (int i = 0; i < 3; i++)
             {
@@ -118,12 +134,12 @@ namespace Tests
             }
 
             await admin.Get("/Admin/CustomizeComplianceReport.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "ddl_Station"] = station }, target: C + "ddl_Station");
-            await admin.Post(new Dictionary<string, string> { [C + "Report"] = "rb_NonComplianceReport" }, target: C + "rb_NonComplianceReport");
-            var form = new Dictionary<string, string> { [C + "dp_BeginDate"] = DateTime.Today.AddDays(-1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) };
+            await Pick(admin, "ddl_Station", station);
+            await admin.Post(new Form { [C + "Report"] = "rb_NonComplianceReport" }, target: C + "rb_NonComplianceReport");
+            var form = new Form { [C + "dp_BeginDate"] = Day(-1) };
             async Task<List<string[]>> Run(string field = null, string value = null)
             {
-                var values = new Dictionary<string, string>(form) { [C + "ddl_Users"] = "-1", [C + "ddl_Course"] = "-1", [C + "ddl_Category"] = "All Categories" };
+                var values = new Form(form) { [C + "ddl_Users"] = "-1", [C + "ddl_Course"] = "-1", [C + "ddl_Category"] = "All Categories" };
                 if (field != null) values[C + field] = value;
                 await admin.Post(values, C + "btn_RunReport");
                 return Rows(admin, "gv_Report").Select(r => r.cells).Where(c => c.Length > 3).ToList();
@@ -134,27 +150,30 @@ namespace Tests
             await admin.Post(target: C + "gv_Report", argument: "Page$2");
             Assert.Single(Rows(admin, "gv_Report").Where(r => r.cells.Length > 3));
 
-            Assert.All(await Run("ddl_Users", users[1]), r => Assert.Equal(users[1], r[0]));
-            Assert.Equal(2, (await Run("ddl_Users", users[1])).Count);
+            Assert.Equal(new[] { users[1], users[1] }, (await Run("ddl_Users", users[1])).Select(r => r[0]));
             var courseId = admin.Options(C + "ddl_Course").Single(o => o.text == course2).value;
             Assert.Equal(3, (await Run("ddl_Course", courseId)).Count(r => r[5] == course2));
             Assert.Equal(3, (await Run("ddl_Category", cat1)).Count(r => r[6] == cat1));
-            form[C + "dp_BeginDate"] = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+            form[C + "dp_BeginDate"] = Day(1);
             Assert.Empty(await Run());
             Assert.Contains("No records match.", admin.Html);
 
-            // the compliance report of the same station has no compliant row yet
-            await admin.Post(new Dictionary<string, string> { [C + "Report"] = "rb_ComplianceReport" }, target: C + "rb_ComplianceReport");
-            form[C + "dp_BeginDate"] = "01/01/2000";
-            form[C + "dp_EndDate"] = DateTime.Today.AddDays(1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
-            Assert.Empty(await Run());
-
             // the smaller report: station, compliance, then one user
             await admin.Get("/Admin/complianceReport.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "DropDownList1"] = "No", [C + "DDStations"] = station }, target: C + "DDStations");
+            await admin.Post(new Form { [C + "DropDownList1"] = "No", [C + "DDStations"] = station }, target: C + "DDStations");
             Assert.Equal(6, Rows(admin, "GridView1").Count);
-            await admin.Post(new Dictionary<string, string> { [C + "DDUsers"] = users[2] }, target: C + "DDUsers");
+            await Pick(admin, "DDUsers", users[2]);
             Assert.Equal(new[] { users[2], users[2] }, Rows(admin, "GridView1").Select(r => r.cells[0]));
+
+            // one employee passes course1: the compliance report lists that row for a range holding today, none for an old range
+            Assert.Equal("Your score: 100%", await Site.TakeQuiz(await Site.SignIn("/Default.aspx", users[0], "pw"), id1));
+            await admin.Get("/Admin/CustomizeComplianceReport.aspx");
+            await Pick(admin, "ddl_Station", station);
+            form[C + "dp_BeginDate"] = "01/01/2000";
+            form[C + "dp_EndDate"] = Day(1);
+            Assert.Equal(new[] { (users[0], course1, "Yes", "100") }, (await Run()).Select(r => (r[0], r[5], r[7], r[8])));
+            form[C + "dp_EndDate"] = "01/01/2001";
+            Assert.Empty(await Run());
         }
 
         [Fact]
@@ -168,7 +187,7 @@ namespace Tests
             await Assign(admin, station, late, course, "0");
 
             await admin.Get("/Admin/NonCompliantEmp.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "locationDrp"] = station }, target: C + "locationDrp");
+            await Pick(admin, "locationDrp", station);
             Assert.Equal(new[] { late }, Rows(admin, "GridView1").Select(r => r.cells[0]));
         }
 
@@ -181,39 +200,50 @@ namespace Tests
             await AddUser(admin, station);
 
             await admin.Get("/Admin/UserList.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = last }, C + "btnadd");
+            await Press(admin, "btnadd", "txtSearch", last);
             Assert.Equal(new[] { user }, Rows(admin, "GridView1").Select(r => r.cells[0]));
-            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = station }, C + "btnadd");
+            await Press(admin, "btnadd", "txtSearch", station);
             Assert.Equal(2, Rows(admin, "GridView1").Count);
-            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = Site.Unique("none") }, C + "btnadd");
+            await Press(admin, "btnadd", "txtSearch", Site.Unique("none"));
             Assert.Contains("No user found.", admin.Html);
 
             await Site.SignIn("/Default.aspx", user, "pw");
             await Site.SignIn("/Default.aspx", user, "pw");
             await admin.Get("/Admin/EmployeeLoginReport.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = user }, C + "btnadd");
+            await Press(admin, "btnadd", "txtSearch", user);
             Assert.Equal(new[] { user, user }, Rows(admin, "GridView1").Select(r => r.cells[1]));
         }
 
         [Fact]
-        public async Task A11_ResetAnEmployeesCourse()
+        public async Task A11_ResetAnEmployeesCourse_ScoreZeroNotCompliantResultsDeleted()
         {
             var admin = await AdminTests.SignIn();
             var station = await Site.AddStation(admin);
-            var course = await Site.AddCourse(admin, "Safety");
+            var (course, id) = await Site.AddQuiz(admin, "Safety", 1);
+            await Site.AddBankQuestions(admin, course, 1);
             var (user, last) = await AddUser(admin, station);
-            await Assign(admin, station, user, course, "80");
+            await Assign(admin, station, user, course, "0");
+            // the employee takes the older test of that name (a new_results row), then passes the quiz
+            var employee = await Site.SignIn("/Default.aspx", user, "pw");
+            await employee.Get("/Users/UserDash2.aspx");
+            await employee.Post(target: employee.LinkTarget("Take test"));
+            await employee.Post(button: "finish");
+            Assert.Equal("Your score: 100%", await Site.TakeQuiz(employee, id));
+            await admin.Get("/Admin/Question/report.aspx");
+            Assert.Contains("<td>" + user + "</td>", admin.Html);
 
             await admin.Get("/Admin/ResetCourseA.aspx");
-            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = Site.Unique("none") }, C + "btnSearch");
+            await Press(admin, "btnSearch", "txtSearch", Site.Unique("none"));
             Assert.Contains("No Records Found", admin.Html);
-            await admin.Post(new Dictionary<string, string> { [C + "txtSearch"] = last }, C + "btnSearch");
+            await Press(admin, "btnSearch", "txtSearch", last);
             var row = Rows(admin, "grdQuizList").Single();
-            Assert.Equal((user, course, "80"), (row.cells[2], row.cells[6], row.cells[9]));
+            Assert.Equal((user, course, "Yes", "100"), (row.cells[2], row.cells[6], row.cells[8], row.cells[9]));
 
             await admin.Post(target: admin.LinkTarget("Reset"));
             row = Rows(admin, "grdQuizList").Single();
             Assert.Equal((course, "No", "0"), (row.cells[6], row.cells[8], row.cells[9]));
+            await admin.Get("/Admin/Question/report.aspx");
+            Assert.DoesNotContain("<td>" + user + "</td>", admin.Html);
         }
 
         [Fact]
