@@ -225,9 +225,7 @@ namespace Tests
             await Assign(admin, station, user, course, "0");
             // the employee takes the older test of that name (a new_results row), then passes the quiz
             var employee = await Site.SignIn("/Default.aspx", user, "pw");
-            await employee.Get("/Users/UserDash2.aspx");
-            await employee.Post(target: employee.LinkTarget("Take test"));
-            await employee.Post(button: "finish");
+            await Site.TakeBankTest(employee, course);
             Assert.Equal("Your score: 100%", await Site.TakeQuiz(employee, id));
             await admin.Get("/Admin/Question/report.aspx");
             Assert.Contains("<td>" + user + "</td>", admin.Html);
