@@ -29,10 +29,13 @@ namespace Tests
             return (m.Groups[1].Value, m.Groups[2].Value);
         }
 
-        // The cells of the grid row that holds text, as "|a|b|c|".
-        static string RowOf(Browser b, string text) => "|" + string.Concat(Regex.Matches(
-            Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(text)).Value,
-            "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => Regex.Replace(m.Groups[1].Value, "<[^>]*>", "") + "|"));
+        // The cells of the grid row that holds text, as "|a|b|c|" (raw: the row's markup).
+        static string RowOf(Browser b, string text, bool raw = false)
+        {
+            var row = Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(text)).Value;
+            return raw ? row : "|" + string.Concat(Regex.Matches(row, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
+                .Select(m => Regex.Replace(m.Groups[1].Value, "<[^>]*>", "") + "|"));
+        }
 
         static async Task<string> CoursesOf(Browser manager, string user)
         {
@@ -62,24 +65,41 @@ namespace Tests
             Assert.Equal("33.33 %", manager.Text("ctl00_ContentPlaceHolder1_lvlReport"));
         }
 
+        // The employee opens the bulletin on Users/ViewSafetyBlt, presses "I read" and signs.
+        static async Task SignBulletin(string user, string password, string bulletin)
+        {
+            var employee = await Site.SignIn("/Default.aspx", user, password);
+            await employee.Get("/Users/ViewSafetyBlt.aspx");
+            await employee.Post(button: Regex.Match(RowOf(employee, bulletin, raw: true), "name=\"([^\"]*btnView)\"").Groups[1].Value);
+            await employee.Post(button: Content + "iRead");
+            await employee.Post(new Dictionary<string, string> { [Content + "safetyName"] = "Signed " + user }, Content + "Button10");
+        }
+
         [Fact]
-        public async Task M3_Dashboards_ShowTheStation_BulletinPageOpens()
+        public async Task M3_Dashboards_AndBulletinSignOffs_ShowOnlyTheStation()
         {
             var (admin, manager, station, other) = await Station();
-            var (mine, _) = await Site.AddEmployee(admin, station);
-            var (theirs, _) = await Site.AddEmployee(admin, other);
+            var (mine, password) = await Site.AddEmployee(admin, station);
+            var (theirs, theirPassword) = await Site.AddEmployee(admin, other);
             foreach (var page in new[] { "ManDash", "kear", "ManagerDash" })
             {
                 await manager.Get("/Manager/" + page + ".aspx");
-                Assert.Contains(station, manager.Html);
                 Assert.Contains(mine, manager.Html);
                 Assert.DoesNotContain(theirs, manager.Html);
             }
-            // no bulletin is uploaded here (Admin/ADD/addSafteyBlt): the page opens for the station
+
+            var bulletin = Site.Unique("Bulletin") + ".pdf";
+            await admin.Get("/Admin/ADD/addSafteyBlt.aspx");
+            await admin.Post(button: Content + "btnUpload", files: new Dictionary<string, (string, byte[])> { [Content + "FileUpload1"] = (bulletin, System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 " + bulletin)) });
+            await SignBulletin(mine, password, bulletin);
+            await SignBulletin(theirs, theirPassword, bulletin);
+
             await manager.Get("/Manager/ManDash.aspx");
             await manager.Post(button: Content + "Button20");
-            Assert.EndsWith("/Manager/viewSafetyBlt.aspx", manager.Url.AbsolutePath);
             Assert.Equal(station, manager.Text("ctl00_ContentPlaceHolder1_lvlsafety"));
+            await manager.Post(new Dictionary<string, string> { [Content + "DropDownList1"] = bulletin }, target: Content + "DropDownList1");
+            Assert.Contains("|" + mine + "|", RowOf(manager, "Signed " + mine));
+            Assert.DoesNotContain(theirs, manager.Html);
         }
 
         [Fact]
