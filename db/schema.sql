@@ -281,10 +281,7 @@ CREATE PROCEDURE AutoAssign
     @AssignDateTime datetime = NULL
 AS
 BEGIN
-    INSERT INTO Course (Username, CourseID, CourseName, CourseCat, Compliant, Score, Completed, ResetDate, AssignBy, AssignManagerId, AssignDateTime)
-    SELECT @Username, t.CourseId, t.CourseName, t.CourseCat, @Compliant, @Score, @Completed, @ResetDate, @AssignBy, @AssignManagerId, ISNULL(@AssignDateTime, GETDATE())
-    FROM tbCourse t
-    WHERE NOT EXISTS (SELECT 1 FROM Course c WHERE c.Username = @Username AND c.CourseID = t.CourseId)
+    EXEC AssignBulk NULL, @Username, @Compliant, @Score, @Completed, @ResetDate, @AssignBy, @AssignManagerId, @AssignDateTime
 END
 GO
 CREATE PROCEDURE ManagerAdd
@@ -559,7 +556,7 @@ BEGIN
     INSERT INTO Course (Username, CourseID, CourseName, CourseCat, Compliant, Score, Completed, ResetDate, AssignBy, AssignManagerId, AssignDateTime)
     SELECT @Username, t.CourseId, t.CourseName, t.CourseCat, @Compliant, @Score, @Completed, @ResetDate, @AssignBy, @AssignManagerId, ISNULL(@AssignDateTime, GETDATE())
     FROM tbCourse t
-    WHERE t.CourseCat = @CourseCat
+    WHERE (@CourseCat IS NULL OR t.CourseCat = @CourseCat)
       AND NOT EXISTS (SELECT 1 FROM Course c WHERE c.Username = @Username AND c.CourseID = t.CourseId)
 END
 GO
@@ -779,8 +776,7 @@ CREATE PROCEDURE PRIBEVIO_Insert_Quiz_respones3
     @leftTime nvarchar(20)
 AS
 BEGIN
-    INSERT INTO PRIBEVIO_quiz_responses2 (quizid, Username, Qno, Ans, point, Qtime, leftTime, Attempt)
-    VALUES (@quizid, @Username, @Qno, @Ans, @point, @Qtime, @leftTime, 2)
+    EXEC PRIBEVIO_Insert_Quiz_respones2 @quizid, @Username, @Qno, @Ans, @point, @Qtime, @leftTime, 2
 END
 GO
 CREATE PROCEDURE PRIBEVIO_Insert_Quiz_respones4
@@ -793,8 +789,7 @@ CREATE PROCEDURE PRIBEVIO_Insert_Quiz_respones4
     @leftTime nvarchar(20)
 AS
 BEGIN
-    INSERT INTO PRIBEVIO_quiz_responses2 (quizid, Username, Qno, Ans, point, Qtime, leftTime, Attempt)
-    VALUES (@quizid, @Username, @Qno, @Ans, @point, @Qtime, @leftTime, 3)
+    EXEC PRIBEVIO_Insert_Quiz_respones2 @quizid, @Username, @Qno, @Ans, @point, @Qtime, @leftTime, 3
 END
 GO
 CREATE PROCEDURE FSS_Insert_Quiz_respones2
@@ -808,8 +803,7 @@ CREATE PROCEDURE FSS_Insert_Quiz_respones2
     @Attempt int
 AS
 BEGIN
-    INSERT INTO PRIBEVIO_quiz_responses2 (quizid, Username, Qno, Ans, point, Qtime, leftTime, Attempt)
-    VALUES (@quizid, @Username, @Qno, @Ans, @point, @Qtime, @leftTime, @Attempt)
+    EXEC PRIBEVIO_Insert_Quiz_respones2 @quizid, @Username, @Qno, @Ans, @point, @Qtime, @leftTime, @Attempt
 END
 GO
 CREATE PROCEDURE FSS_Find_result_Sheet
