@@ -21,7 +21,7 @@ wait_port() {
 
 start() {
   stop
-  mkdir -p "$RUN" "$RUN/files" src/App_Data/PDF src/App_Data/PRIBEVIO_Training/CourseMaterials src/App_Data/PRIBEVIO_Training/PDF/F1
+  mkdir -p "$RUN" src/App_Data/PDF src/App_Data/PRIBEVIO_Training/CourseMaterials src/App_Data/PRIBEVIO_Training/PDF/F1
   dotnet build -nologo -v q src/helloWorld.csproj
   dotnet build -nologo -v q stubs/SqlServer
   dotnet stubs/SqlServer/bin/SqlServer.dll $DB_PORT db/schema.sql > "$RUN/sql.log" 2>&1 & echo $! > "$RUN/sql.pid"
