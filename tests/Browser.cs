@@ -58,13 +58,17 @@ namespace Tests
             return Send(req);
         }
 
-        // The value of a link button's __doPostBack target whose text is given.
-        public string LinkTarget(string text)
+        // The value of a link button's __doPostBack target whose text is given (in the page, or in one row of it).
+        public string LinkTarget(string text, string row = null)
         {
-            var m = Regex.Match(Html, "href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;[^\"]*\"[^>]*>" + Regex.Escape(text) + "<");
+            var m = Regex.Match(row ?? Html, "href=\"javascript:__doPostBack\\(&#39;([^&]*)&#39;[^\"]*\"[^>]*>" + Regex.Escape(text) + "<");
             if (!m.Success) throw new Exception("no link button '" + text + "' on " + Url);
             return m.Groups[1].Value;
         }
+
+        // The markup of the first table row with an element whose whole text is given.
+        public string Row(string text) =>
+            Regex.Match(Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
 
         public Dictionary<string, string> Fields()
         {

@@ -12,8 +12,6 @@ namespace Tests
         static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGP4z8AARwzEcQCukw/x0F8jngAAAABJRU5ErkJggg==");
 
         // The grid row holding a cell with this text, and the __doPostBack target of a link button in it.
-        static string Row(Browser b, string cell) =>
-            Regex.Match(b.Html, "<tr>(?:(?!</tr>).)*<td>" + Regex.Escape(cell) + "</td>(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
         static string Link(string row, string id) => Regex.Match(row, "__doPostBack\\(&#39;([^&]*\\$" + id + ")&#39;").Groups[1].Value;
 
         static Task AddQuestion(Browser admin, string question, string answer, string[] options, (string, byte[])? image = null)
@@ -33,10 +31,10 @@ namespace Tests
             var (name, id) = await Site.AddQuiz(admin, category, 0);
             var other = await Site.AddCourse(admin, category);
             await admin.Get("/Admin/FSSNEW/ManageQuiz.aspx");
-            Assert.NotEmpty(Row(admin, other));
+            Assert.NotEmpty(admin.Row(other));
 
             // Edit the quiz's name and time from its row; Back returns to the list, which shows the change.
-            await admin.Post(null, target: Link(Row(admin, name), "btnEdit"));
+            await admin.Post(null, target: Link(admin.Row(name), "btnEdit"));
             var renamed = name + "Two";
             await admin.Post(new Dictionary<string, string> { [P + "txtName"] = renamed, [P + "txtQtime"] = "25" }, P + "Button1");
             Assert.Contains("Quiz Successfully Updated", admin.Html);
@@ -44,7 +42,7 @@ namespace Tests
             Assert.Contains($"<td>{category}</td><td>25</td><td>0</td><td>{renamed}</td><td>{id}</td>", admin.Html);
 
             // All questions → Add Question: one with an image, one with only two options, one plain.
-            await admin.Post(null, target: Link(Row(admin, renamed), "btnAllQue"));
+            await admin.Post(null, target: Link(admin.Row(renamed), "btnAllQue"));
             await admin.Post(null, P + "btn_AddQuestion");
             await AddQuestion(admin, "With image", "B", new[] { "i1", "i2", "i3", "i4" }, ("q.png", Png));
             await AddQuestion(admin, "Two options", "A", new[] { "yes", "no" });
@@ -57,10 +55,10 @@ namespace Tests
             Assert.Equal(renamed, admin.Text("ctl00_ContentPlaceHolder1_lbQuizName"));
             Assert.Equal("3", admin.Text("ctl00_ContentPlaceHolder1_lbTotalQue"));
             Assert.Matches("<td>2</td><td>\\d+</td><td>Two options</td><td><span></span></td><td>yes</td><td>no</td><td>&nbsp;</td><td>&nbsp;</td><td>A</td>", admin.Html);
-            var image = Regex.Match(Row(admin, "With image"), "<img src=\"(/Image/Question/[^\"]+)\"").Groups[1].Value;
+            var image = Regex.Match(admin.Row("With image"), "<img src=\"(/Image/Question/[^\"]+)\"").Groups[1].Value;
 
             // Edit a question; Back shows the list again with the change, and the edit page shows it when opened again.
-            await admin.Post(null, target: Link(Row(admin, "Plain"), "btnEdit"));
+            await admin.Post(null, target: Link(admin.Row("Plain"), "btnEdit"));
             var edit = admin.Url.PathAndQuery;
             await admin.Post(new Dictionary<string, string> { [P + "txtQueName"] = "Plain edited", [P + "DDLAns"] = "C" },
                 P + "Button1", files: Site.NoFile(P + "fu_QuestionImage"));

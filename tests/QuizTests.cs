@@ -20,12 +20,6 @@ namespace Tests
             return (await Site.SignIn("/Default.aspx", user, password), quiz, id, category);
         }
 
-        // The grid row showing this text, and the __doPostBack target of a link button in it.
-        static string Row(Browser b, string text) =>
-            Regex.Match(b.Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
-        static string Target(string row, string text) =>
-            Regex.Match(row, "__doPostBack\\(&#39;([^&]*)&#39;[^\"]*\"[^>]*>" + text + "<").Groups[1].Value;
-
         // Answers the attempt page's questions (the first `wrong` wrongly) until the result page.
         static async Task Answer(Browser b, int wrong)
         {
@@ -54,7 +48,7 @@ namespace Tests
             Assert.Equal("Your score: 100%", await Site.TakeQuiz(employee, id));
             Assert.Equal("Congratulations you passed!", employee.Text("lbthanksmsg"));
             await employee.Post(null, "BtnBackDone");
-            Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
+            Assert.Matches("<td>Yes</td><td>100</td>", employee.Row(quiz));
         }
 
         [Fact]
@@ -85,7 +79,7 @@ namespace Tests
             {
                 await employee.Get("/Users/UserDash3.aspx");
                 await employee.Post(null, target: employee.LinkTarget(category));
-                await employee.Post(null, target: Target(Row(employee, quiz), "View"));
+                await employee.Post(null, target: employee.LinkTarget("View", employee.Row(quiz)));
                 Assert.Contains("FileCS.ashx", employee.Html);
                 await employee.Post(null, P + "ShowButton");
                 Assert.EndsWith(pages[attempt], employee.Url.AbsolutePath);
@@ -94,7 +88,7 @@ namespace Tests
             }
             await employee.Get("/Users/UserDash3.aspx");
             await employee.Post(null, target: employee.LinkTarget(category));
-            Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
+            Assert.Matches("<td>Yes</td><td>100</td>", employee.Row(quiz));
         }
 
         [Fact]
@@ -102,19 +96,19 @@ namespace Tests
         {
             var (employee, quiz, _, _) = await Setup();
             await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
-            await employee.Post(null, target: Target(Row(employee, quiz), "Start"));
+            await employee.Post(null, target: employee.LinkTarget("Start", employee.Row(quiz)));
             Assert.EndsWith("/anotherQuiz.aspx", employee.Url.AbsolutePath);
             await Answer(employee, 1);
             Assert.Equal("Your score: 67%", employee.Text("lbtotalCorrectAns"));
             Assert.Equal("Read the Course Material Again!", employee.Text("lbthanksmsg"));
 
             await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
-            await employee.Post(null, target: Target(Row(employee, quiz), "Start"));
+            await employee.Post(null, target: employee.LinkTarget("Start", employee.Row(quiz)));
             Assert.EndsWith("/another1Quiz.aspx", employee.Url.AbsolutePath);
             await Answer(employee, 0);
             Assert.Equal("Congratulations you passed!", employee.Text("lbthanksmsg"));
             await employee.Get("/Users/newQuiz/New_userDashBoard.aspx");
-            Assert.Matches("<td>Yes</td><td>100</td>", Row(employee, quiz));
+            Assert.Matches("<td>Yes</td><td>100</td>", employee.Row(quiz));
         }
 
         [Fact]
@@ -129,7 +123,7 @@ namespace Tests
 
             Assert.Equal("your score is 67% and your compliant is No", await Site.TakeBankTest(employee, course, wrong: 1));
             await employee.Get("/Users/UserDash2.aspx");
-            Assert.Matches("<td>No</td><td>67</td>", Row(employee, course));
+            Assert.Matches("<td>No</td><td>67</td>", employee.Row(course));
         }
     }
 }

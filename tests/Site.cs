@@ -42,7 +42,7 @@ namespace Tests
         {
             var name = await AddCourse(admin, category, minutes);
             await admin.Get("/Admin/FSSNEW/ManageQuiz.aspx");
-            var row = Regex.Match(admin.Html, "<tr>((?:(?!</tr>).)*<td>" + name + "</td>(?:(?!</tr>).)*)</tr>", RegexOptions.Singleline).Value;
+            var row = admin.Row(name);
             var id = Regex.Match(row, "<td>" + name + "</td><td>(\\d+)</td>").Groups[1].Value;
             if (id == "") throw new Exception("quiz not listed on ManageQuiz: " + name);
             var add = Regex.Match(row, "name=\"([^\"]*imgbtn)\"").Groups[1].Value;
@@ -149,7 +149,7 @@ namespace Tests
         public static async Task<string> TakeBankTest(Browser employee, string test, int wrong = 0)
         {
             await employee.Get("/Users/UserDash2.aspx");
-            var row = Regex.Match(employee.Html, "<tr>(?:(?!</tr>).)*<td>" + Regex.Escape(test) + "</td>", RegexOptions.Singleline).Value;
+            var row = employee.Row(test);
             await employee.Post(null, target: Regex.Match(row, "__doPostBack\\(&#39;([^&]*lnkTake)&#39;").Groups[1].Value);
             var count = int.Parse(Regex.Match(employee.Text("msg") ?? "", "of (\\d+)").Groups[1].Value);
             for (int i = 0; i < count; i++)
