@@ -133,7 +133,11 @@ namespace Tests
                 await Assign(admin, station, user, course2, "20");
             }
 
+            var empty = await Site.AddStation(admin);
             await admin.Get("/Admin/CustomizeComplianceReport.aspx");
+            await Pick(admin, "ddl_Station", empty);
+            Assert.DoesNotContain("lbl_Error", admin.Html);
+            Assert.Equal(new[] { "All Users" }, admin.Options(C + "ddl_Users").Select(o => o.text));
             await Pick(admin, "ddl_Station", station);
             await admin.Post(new Form { [C + "Report"] = "rb_NonComplianceReport" }, target: C + "rb_NonComplianceReport");
             var form = new Form { [C + "dp_BeginDate"] = Day(-1) };

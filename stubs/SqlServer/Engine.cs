@@ -449,7 +449,7 @@ sealed class Engine
         catch (SqliteException e) { throw Map(e); }
     }
 
-    /// Names and types that the SELECT list tells: '' for an unnamed expression, CAST/CONVERT/variable types.
+    /// Names and types that the SELECT list tells: '' for an unnamed expression, CAST/CONVERT/CONCAT/variable types.
     (string name, string type)[] Hints(QuerySpecification qs, int n, Scope sc)
     {
         var result = new (string, string)[n];
@@ -466,6 +466,7 @@ sealed class Engine
                 ConvertCall cv => Tx.TypeName(cv.DataType),
                 VariableReference v => sc.Vars.GetValueOrDefault(Key(v.Name))?.Type,
                 FunctionCall f when f.FunctionName.Value.ToLowerInvariant() is "getdate" or "dateadd" or "getutcdate" or "sysdatetime" => "datetime",
+                FunctionCall f when f.FunctionName.Value.ToLowerInvariant() == "concat" => "nvarchar",
                 _ => null
             };
             string name = se.ColumnName == null && se.Expression is not ColumnReferenceExpression ? "" : null;
