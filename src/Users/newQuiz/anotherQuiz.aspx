@@ -7,7 +7,6 @@
     <asp:HiddenField ID="hide_timeout" runat="server" />
     <h2><asp:Label ID="lbQuizName0" runat="server" Text="Quiz:" /> <asp:Label ID="lbQuizName" runat="server" /> (#<asp:Label ID="lbqid" runat="server" />)</h2>
     <p><asp:Label ID="lbParticipant0" runat="server" Text="Participant:" /> <asp:Label ID="lbParticipant" runat="server" /></p>
-    <p><asp:Label ID="Label1" runat="server" Text="Question" /> <asp:Label ID="lbNum" runat="server" Text="1" /> of <asp:Label ID="lbTotalQue" runat="server" /></p>
     <asp:UpdatePanel ID="UpdatePanel2" runat="server">
         <ContentTemplate>
             <p><asp:Label ID="Label2" runat="server" Text="Time left (min.sec):" /> <asp:Label ID="lbTime" runat="server" Text="0" /> of <asp:Label ID="lbtotalTime" runat="server" /> minutes</p>
@@ -16,6 +15,7 @@
     </asp:UpdatePanel>
     <asp:UpdatePanel ID="UpdatePanel1_body" runat="server">
         <ContentTemplate>
+    <p><asp:Label ID="Label1" runat="server" Text="Question" /> <asp:Label ID="lbNum" runat="server" Text="1" /> of <asp:Label ID="lbTotalQue" runat="server" /></p>
     <asp:Label ID="lbid" runat="server" Visible="false" />
     <p><b><asp:Label ID="lbQuestion" runat="server" /></b></p>
     <p><asp:Image ID="img_QuestionImage" runat="server" Visible="false" /></p>
