@@ -223,7 +223,7 @@ namespace Tests
         {
             var admin = await AdminTests.SignIn();
             var station = await Site.AddStation(admin);
-            var (course, id) = await Site.AddQuiz(admin, "Safety", 1);
+            var (course, id) = await Site.AddQuiz(admin, "Safety", 1, prefix: "Driver's Safety & Co ");
             await Site.AddBankQuestions(admin, course, 1);
             var (user, last) = await AddUser(admin, station);
             await Assign(admin, station, user, course, "0");

@@ -66,9 +66,9 @@ namespace Tests
             return m.Groups[1].Value;
         }
 
-        // The markup of the first table row with an element whose whole text is given.
+        // The markup of the first table row with an element whose whole text is given (HTML-encoded, as a BoundField shows it).
         public string Row(string text) =>
-            Regex.Match(Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
+            Regex.Match(Html, "<tr>(?:(?!</tr>).)*>" + Regex.Escape(WebUtility.HtmlEncode(text)) + "<(?:(?!</tr>).)*</tr>", RegexOptions.Singleline).Value;
 
         public Dictionary<string, string> Fields()
         {

@@ -32,7 +32,7 @@ namespace Tests
         // Presses the button or link button with the given id in the grid row that shows text.
         static Task Click(Browser b, string text, string id)
         {
-            var row = Regex.Matches(b.Html, "<tr.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(text)).Value;
+            var row = Regex.Matches(b.Html, "<tr.*?</tr>", RegexOptions.Singleline).First(m => WebUtility.HtmlDecode(m.Value).Contains(text)).Value;
             var m = Regex.Match(row, "(name=\"|__doPostBack\\(&#39;)([^\"&]*\\$" + id + ")");
             return m.Groups[1].Value.StartsWith("name") ? b.Post(button: m.Groups[2].Value) : b.Post(target: m.Groups[2].Value);
         }
@@ -40,9 +40,9 @@ namespace Tests
         // The address of the file the page embeds.
         static string Embedded(Browser b) => WebUtility.HtmlDecode(Regex.Match(b.Html, "<object data=\"([^\"]*)\"").Groups[1].Value);
 
-        static async Task<string> Upload(Browser b, string page, string field, string button, Dictionary<string, string> values = null)
+        static async Task<string> Upload(Browser b, string page, string field, string button, Dictionary<string, string> values = null, string prefix = "F")
         {
-            var name = Site.Unique("F") + ".pdf";
+            var name = Site.Unique(prefix) + ".pdf";
             await b.Get(page);
             await b.Post(values, button, files: new Dictionary<string, (string, byte[])> { [field] = (name, Pdf(name)) });
             return name;
@@ -70,7 +70,7 @@ namespace Tests
             var station = await Site.AddStation(admin);
             var (user, password) = await Site.AddEmployee(admin, station);
             await Site.AddEmployee(admin, station);
-            var bulletin = await Upload(admin, "/Admin/ADD/addSafteyBlt.aspx", C + "FileUpload1", C + "btnUpload");
+            var bulletin = await Upload(admin, "/Admin/ADD/addSafteyBlt.aspx", C + "FileUpload1", C + "btnUpload", prefix: "Driver's & Co bulletin ");
 
             var employee = await Site.SignIn("/Default.aspx", user, password);
             await employee.Get("/Users/ViewSafetyBlt.aspx");
@@ -128,7 +128,7 @@ namespace Tests
         {
             var admin = await AdminTests.SignIn();
             var title = Site.Unique("Doc");
-            var name = await Upload(admin, "/Admin/pdfFile.aspx", C + "FileUpload1", C + "Button8", new Dictionary<string, string> { [C + "TextBox1"] = title });
+            var name = await Upload(admin, "/Admin/pdfFile.aspx", C + "FileUpload1", C + "Button8", new Dictionary<string, string> { [C + "TextBox1"] = title }, "Bob's & Co manual ");
             Assert.Equal("Success", admin.Text("ctl00_ContentPlaceHolder1_Label1"));
             await admin.Post(new Dictionary<string, string> { [C + "TextBox1"] = "Not a PDF" }, C + "Button8",
                 files: new Dictionary<string, (string, byte[])> { [C + "FileUpload1"] = ("notes.txt", Encoding.ASCII.GetBytes("hello")) });

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -23,9 +24,9 @@ namespace Tests
         }
 
         // A new quiz (course) of the given category; returns its name.
-        public static async Task<string> AddCourse(Browser admin, string category, string minutes = "10")
+        public static async Task<string> AddCourse(Browser admin, string category, string minutes = "10", string prefix = "Course")
         {
-            var name = Unique("Course");
+            var name = Unique(prefix);
             await admin.Get("/Admin/FSSNEW/CreateQuestionDetails.aspx");
             await admin.Post(new Dictionary<string, string>
             {
@@ -38,12 +39,12 @@ namespace Tests
 
         // A quiz made on CreateQuestionDetails, its id read from ManageQuiz's grid, `questions` questions added on addQuizQ; returns name and id.
         // Every question has four options; its correct answer is the FIRST option (A), whose text is "Right <n>".
-        public static async Task<(string name, string id)> AddQuiz(Browser admin, string category, int questions = 3, string minutes = "10")
+        public static async Task<(string name, string id)> AddQuiz(Browser admin, string category, int questions = 3, string minutes = "10", string prefix = "Course")
         {
-            var name = await AddCourse(admin, category, minutes);
+            var name = await AddCourse(admin, category, minutes, prefix);
             await admin.Get("/Admin/FSSNEW/ManageQuiz.aspx");
             var row = admin.Row(name);
-            var id = Regex.Match(row, "<td>" + name + "</td><td>(\\d+)</td>").Groups[1].Value;
+            var id = Regex.Match(row, "<td>" + Regex.Escape(WebUtility.HtmlEncode(name)) + "</td><td>(\\d+)</td>").Groups[1].Value;
             if (id == "") throw new Exception("quiz not listed on ManageQuiz: " + name);
             var add = Regex.Match(row, "name=\"([^\"]*imgbtn)\"").Groups[1].Value;
             await admin.Post(new Dictionary<string, string> { [add + ".x"] = "5", [add + ".y"] = "5" });

@@ -9,11 +9,11 @@
                 <ItemTemplate><asp:LinkButton ID="btnAction" runat="server" Text="Reset" OnClick="btnAction_click" OnClientClick="return confirm('Reset this course?');" /></ItemTemplate>
             </asp:TemplateField>
             <asp:BoundField HeaderText="Course ID" DataField="CourseID" />
-            <asp:BoundField HeaderText="User name" DataField="Username" />
+            <asp:BoundField HeaderText="User name" DataField="Username" HtmlEncode="false" />
             <asp:BoundField HeaderText="First name" DataField="FirstName" />
             <asp:BoundField HeaderText="Last name" DataField="LastName" />
             <asp:BoundField HeaderText="Station" DataField="Location" />
-            <asp:BoundField HeaderText="Course" DataField="CourseName" />
+            <asp:BoundField HeaderText="Course" DataField="CourseName" HtmlEncode="false" />
             <asp:BoundField HeaderText="Category" DataField="CourseCat" />
             <asp:BoundField HeaderText="Compliant" DataField="Compliant" />
             <asp:BoundField HeaderText="Score" DataField="Score" />

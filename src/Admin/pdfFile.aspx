@@ -11,7 +11,7 @@
             </asp:TemplateField>
             <asp:BoundField DataField="SL" HeaderText="SL" />
             <asp:BoundField DataField="FileName" HeaderText="Name" />
-            <asp:BoundField DataField="FileLocation" HeaderText="Location" />
+            <asp:BoundField DataField="FileLocation" HeaderText="Location" HtmlEncode="false" />
         </Columns>
     </asp:GridView>
 </asp:Content>

@@ -6,7 +6,7 @@
             <asp:TemplateField>
                 <ItemTemplate><asp:Button ID="btnView" runat="server" Text="View" OnClick="View" CommandArgument='<%# Eval("id") %>' /></ItemTemplate>
             </asp:TemplateField>
-            <asp:BoundField DataField="Name" HeaderText="Bulletin" />
+            <asp:BoundField DataField="Name" HeaderText="Bulletin" HtmlEncode="false" />
         </Columns>
     </asp:GridView>
     <asp:HiddenField ID="hide_SaftyBltName" runat="server" />
