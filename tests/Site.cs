@@ -10,7 +10,7 @@ namespace Tests
     // Makes a test's own data through the pages, as the admin and managers do.
     public static class Site
     {
-        static readonly Random random = new Random();
+        static readonly Random random = Random.Shared;
 
         public static string Unique(string prefix) =>
             prefix + new string(Enumerable.Range(0, 8).Select(_ => (char)('a' + random.Next(26))).ToArray());
@@ -65,25 +65,35 @@ namespace Tests
 
         // Adds `questions` questions of the older bank (new_question) to test `test` on Admin/Question/Question, creating the test
         // if it is not listed yet. Every question's correct answer is option 1, whose text is "Right <n>".
+        // The page numbers a question MAX(quid) + 1, so tests running side by side add theirs one at a time.
+        static readonly System.Threading.SemaphoreSlim bank = new(1);
         public static async Task AddBankQuestions(Browser admin, string test, int questions = 3)
         {
-            for (int i = 1; i <= questions; i++)
+            await bank.WaitAsync();
+            try
             {
-                await admin.Get("/Admin/Question/Question.aspx");
-                var values = new Dictionary<string, string>
+                for (int i = 1; i <= questions; i++)
                 {
-                    ["question"] = $"Bank question {i} of {test}",
-                    ["opt1"] = "Right " + i, ["opt2"] = "Wrong 2." + i, ["opt3"] = "Wrong 3." + i, ["opt4"] = "Wrong 4." + i,
-                    ["ans"] = "RadioButton1",
-                };
-                if (admin.Options("testlist").Any(o => o.value == test)) values["testlist"] = test;
-                else
-                {
-                    await admin.Post(null, "ntest");
-                    values["testname"] = test;
+                    await admin.Get("/Admin/Question/Question.aspx");
+                    var values = new Dictionary<string, string>
+                    {
+                        ["question"] = $"Bank question {i} of {test}",
+                        ["opt1"] = "Right " + i, ["opt2"] = "Wrong 2." + i, ["opt3"] = "Wrong 3." + i, ["opt4"] = "Wrong 4." + i,
+                        ["ans"] = "RadioButton1",
+                    };
+                    if (admin.Options("testlist").Any(o => o.value == test)) values["testlist"] = test;
+                    else
+                    {
+                        await admin.Post(null, "ntest");
+                        values["testname"] = test;
+                    }
+                    await admin.Post(values, "submit");
+                    if (!admin.Url.Query.Contains("submited")) throw new Exception("bank question not saved: " + admin.Html);
                 }
-                await admin.Post(values, "submit");
-                if (!admin.Url.Query.Contains("submited")) throw new Exception("bank question not saved: " + admin.Html);
+            }
+            finally
+            {
+                bank.Release();
             }
         }
 
