@@ -70,6 +70,10 @@ namespace Tests
 
             await admin.Get(image);
             Assert.Equal(Png, admin.Bytes);
+
+            // An id that is not a number: the database's message shows in an alert whose string stays whole, then the list opens.
+            await admin.Get("/Admin/FSSNEW/EditQuiz.aspx?qid=abc");
+            Assert.Matches("alert\\(\"([^\"\\\\\r\n]|\\\\.)+\"\\); window.location.href = 'ManageQuiz.aspx'", admin.Html);
         }
 
         [Fact]
@@ -79,11 +83,20 @@ namespace Tests
             await admin.Get("/Admin/Question/Question.aspx");
             await admin.Post(null, "submit");
             Assert.Equal("Please enter question and option first", admin.Text("msg1"));
+            await admin.Get("/Admin/Question/Question.aspx?msg=" + Uri.EscapeDataString("1 < 2 & 3"));
+            Assert.Contains(">1 &lt; 2 &amp; 3<", admin.Html);
 
             var station = await Site.AddStation(admin);
             var test = await Site.AddCourse(admin, "Safety");
             await Site.AddBankQuestions(admin, test, 2);
+            // a question with an option left empty is not saved
+            await admin.Post(new Dictionary<string, string>
+            {
+                ["testlist"] = test, ["question"] = "Unfinished " + test, ["opt1"] = "a", ["opt2"] = "b", ["opt3"] = "c", ["ans"] = "RadioButton1",
+            }, "submit");
+            Assert.Equal("Enther the option 4", admin.Text("msg2"));
             await admin.Post(null, "paperview");
+            Assert.DoesNotContain("Unfinished " + test, admin.Html);
             Assert.Matches($"<td>{test}</td><td>\\d+</td><td>Bank question 2 of {test}</td><td>Right 2</td>.*?<td>1</td>", admin.Html);
 
             // an employee takes the test (job U5): its result and answers show on report and userSelectedAnswers

@@ -100,7 +100,7 @@ namespace helloWorld.Admin
             }
             catch (Exception Ex)
             {
-                Response.Write("<script>alert('" + Ex.Message + "');</script>");
+                Response.Write("<script>alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');</script>");
             }
         }
 

@@ -18,7 +18,7 @@ namespace helloWorld.Admin
         {
             try
             {
-                SqlConnection myConnection = new SqlConnection(conStr);
+                using SqlConnection myConnection = new SqlConnection(conStr);
                 myConnection.Open();
                 SqlCommand myCommand = new SqlCommand("PRIBEVIO_RESETANDUSERSEARCHA", myConnection);
                 myCommand.CommandType = CommandType.StoredProcedure;

@@ -27,7 +27,7 @@ namespace helloWorld.Admin
 
             string filePath = GridView1.Rows[rowId].Cells[3].Text;
             string location = Server.MapPath(filePath);
-            var xmls = new WebClient();
+            using var xmls = new WebClient();
             byte[] data = xmls.DownloadData(location);
             if (data != null)
             {

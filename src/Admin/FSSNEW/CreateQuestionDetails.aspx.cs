@@ -22,7 +22,7 @@ namespace helloWorld.Admin.FSSNEW
         {
             try
             {
-                SqlConnection conn = new SqlConnection(ConnectionString);
+                using SqlConnection conn = new SqlConnection(ConnectionString);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("FSS_insert_quizdetail", conn);
                 cmd.CommandType = CommandType.StoredProcedure;

@@ -57,14 +57,14 @@ namespace helloWorld.Admin.FSSNEW
             }
             catch (Exception ex)
             {
-                // Double quotes in the message are replaced with spaces so they cannot end the
-                // alert's string.
-                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorMessage", "alert(\"" + ex.Message.Replace('"', ' ').Trim() + "\"); window.location.href = 'ManageQuiz.aspx'", true);
+                // The message is JavaScript-encoded so quotes, line breaks or markup in it cannot
+                // end the alert's string or the script.
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorMessage", "alert(\"" + HttpUtility.JavaScriptStringEncode(ex.Message.Trim()) + "\"); window.location.href = 'ManageQuiz.aspx'", true);
             }
         }
         /// <summary>
-        /// Sends all four fields to UpdateQuiz; errors are shown in an alert, with double quotes
-        /// replaced the same way.
+        /// Sends all four fields to UpdateQuiz; errors are shown in an alert, JavaScript-encoded
+        /// the same way.
         /// </summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
@@ -85,7 +85,7 @@ namespace helloWorld.Admin.FSSNEW
             }
             catch (Exception ex)
             {
-                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert(\"" + ex.Message.Replace('"', ' ').Trim() + "\")", true);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert(\"" + HttpUtility.JavaScriptStringEncode(ex.Message.Trim()) + "\")", true);
             }
         }
         protected void btnBack_Click(object sender, EventArgs e)

@@ -27,7 +27,7 @@ namespace helloWorld.Admin.FSSNEW
         {
             try
             {
-                SqlConnection conn = new SqlConnection(ConnectionString);
+                using SqlConnection conn = new SqlConnection(ConnectionString);
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("FSS_Manage_quiz", conn);
                 cmd.CommandType = CommandType.StoredProcedure;

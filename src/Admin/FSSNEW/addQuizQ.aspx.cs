@@ -39,7 +39,7 @@ namespace helloWorld.Admin.FSSNEW
         protected void getquestionorder()
         {
             string str = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
-            SqlConnection conn = new SqlConnection(str);
+            using SqlConnection conn = new SqlConnection(str);
             SqlCommand comm = new SqlCommand();
             comm.Connection = conn;
             // Only the row with the largest Q_no is read; its fourth column is taken as that

@@ -30,7 +30,7 @@ namespace helloWorld.Admin.Question
         {
             string conStr = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
             con = new SqlConnection(conStr);
-            msg7.Text = Request.QueryString["msg"];
+            msg7.Text = HttpUtility.HtmlEncode(Request.QueryString["msg"]);
         }
         protected void submit_Click(object sender, EventArgs e)
         {
@@ -91,22 +91,27 @@ namespace helloWorld.Admin.Question
             if ((question.Text == "") || (question.Text == " "))
             {
                 msg2.Text = "Enther question";
+                flag = 0;
             }
             if ((opt1.Text == "") || (opt1.Text == " "))
             {
                 msg2.Text = "Enther the option 1";
+                flag = 0;
             }
             if ((opt2.Text == "") || (opt2.Text == " "))
             {
                 msg2.Text = "Enther the option 2";
+                flag = 0;
             }
             if ((opt3.Text == "") || (opt3.Text == " "))
             {
                 msg2.Text = "Enther the option 3";
+                flag = 0;
             }
             if ((opt4.Text == "") || (opt4.Text == " "))
             {
                 msg2.Text = "Enther the option 4";
+                flag = 0;
             }
             if (flag != 0)
             {
@@ -120,7 +125,7 @@ namespace helloWorld.Admin.Question
                 }
                 else
                 {
-                    qid = Convert.ToInt16(qdr.GetValue(0)) + 1;
+                    qid = Convert.ToInt32(qdr.GetValue(0)) + 1;
                 }
                 con.Close();
 

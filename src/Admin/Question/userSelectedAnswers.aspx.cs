@@ -33,6 +33,7 @@ namespace helloWorld.Admin.Question
 
         protected void Button1_Click(object sender, EventArgs e)
         {
+            con.Close();
             Response.Redirect("Question.aspx");
         }
         protected void testlist_SelectedIndexChanged(object sender, EventArgs e)
