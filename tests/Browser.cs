@@ -26,6 +26,11 @@ namespace Tests
             http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36");
         }
 
+        Browser(HttpClient http) => this.http = http;
+
+        // Another tab of this browser: the same cookies, a page of its own.
+        public Browser Tab() => new Browser(http);
+
         public Task<string> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Url, path)));
 
         // Posts the page's form: every field as the page holds it, then the given values,

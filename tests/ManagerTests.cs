@@ -145,6 +145,12 @@ namespace Tests
             Assert.NotEqual("", manager.Text("ctl00_ContentPlaceHolder1_lbl_CompleteDate"));
             Assert.Contains("Answer: Wrong B1 | Correct: Right 1 | Point: 0", manager.Html);
             Assert.Contains("Answer: Right 3 | Correct: Right 3 | Point: 1", manager.Html);
+
+            // the user name from the link shows as text
+            await manager.Get("/Manager/UserCourseSummary.aspx?uname=" + Uri.EscapeDataString("1 < 2 & 3"));
+            Assert.Contains(">1 &lt; 2 &amp; 3<", manager.Html);
+            await manager.Get("/Manager/UserCourseDetail.aspx?cid=" + id + "&uname=" + Uri.EscapeDataString("1 < 2 & 3"));
+            Assert.Contains(">1 &lt; 2 &amp; 3<", manager.Html);
         }
 
         [Fact]

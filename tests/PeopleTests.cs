@@ -78,8 +78,19 @@ namespace Tests
             var manager = await Site.SignIn("/Managers_login.aspx", user, password);
             Assert.EndsWith("/Manager/Default.aspx", manager.Url.AbsolutePath);
             Assert.Equal(station, manager.Text("ctl00_lvlStation"));
+            var tab = manager.Tab();
+            await tab.Get("/Manager/Reset/ResetCourse.aspx");
             await manager.Post(target: "ctl00$btnLogout");
             Assert.EndsWith("/Default.aspx", manager.Url.AbsolutePath);
+
+            // Signed out: a search on the tab still open and the manager's pages go to the sign-in page.
+            await tab.Post(new Dictionary<string, string> { [Content + "txtSearch"] = "x" }, Content + "btnadd");
+            Assert.EndsWith("/Managers_login.aspx", tab.Url.AbsolutePath);
+            foreach (var page in new[] { "Default", "2activelist", "UserSummary" })
+            {
+                await manager.Get("/Manager/" + page + ".aspx");
+                Assert.EndsWith("/Managers_login.aspx", manager.Url.AbsolutePath);
+            }
         }
 
         [Fact]

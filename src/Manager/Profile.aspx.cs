@@ -12,6 +12,11 @@ namespace helloWorld.Manager
         string connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user1"] == null)
+            {
+                Response.Redirect("~/Managers_login.aspx");
+                return;
+            }
             msgupdate.Visible = false;
             msgError.Visible = false;
             lvlEmployeeID.Visible = false;

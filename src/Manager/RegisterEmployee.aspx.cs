@@ -11,6 +11,11 @@ namespace helloWorld.Manager
         string conStr = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user1"] == null)
+            {
+                Response.Redirect("~/Managers_login.aspx");
+                return;
+            }
             lblmsg.Visible = false;
             lblsucc.Visible = false;
             showdata();

@@ -22,7 +22,7 @@ namespace helloWorld.Manager
             }
 
             //getting UserName and CourseId from the query string
-            lbl_UserName.Text = Request.QueryString["uname"].UrlDecode();
+            lbl_UserName.Text = HttpUtility.HtmlEncode(Request.QueryString["uname"].UrlDecode());
             hide_CourseId.Value = Request.QueryString["cid"].UrlDecode();
 
 
@@ -35,7 +35,7 @@ namespace helloWorld.Manager
             using (SqlDataAdapter Sda = new SqlDataAdapter("sp_SelectUserCourseSummaryWhereUserNameAndCourseId", conStr))
             {
                 Sda.SelectCommand.CommandType = CommandType.StoredProcedure;
-                Sda.SelectCommand.Parameters.AddWithValue("@UserName", lbl_UserName.Text);
+                Sda.SelectCommand.Parameters.AddWithValue("@UserName", HttpUtility.HtmlDecode(lbl_UserName.Text));
                 Sda.SelectCommand.Parameters.AddWithValue("@CourseId", hide_CourseId.Value);
                 DataTable dt = new DataTable();
                 Sda.Fill(dt);
@@ -54,7 +54,7 @@ namespace helloWorld.Manager
             using (SqlDataAdapter Sda = new SqlDataAdapter("sp_SeledtUserCourseDetailWhereUserNameAndCourseId", conStr))
             {
                 Sda.SelectCommand.CommandType = CommandType.StoredProcedure;
-                Sda.SelectCommand.Parameters.AddWithValue("@UserName", lbl_UserName.Text);
+                Sda.SelectCommand.Parameters.AddWithValue("@UserName", HttpUtility.HtmlDecode(lbl_UserName.Text));
                 Sda.SelectCommand.Parameters.AddWithValue("@CourseId", hide_CourseId.Value);
                 DataTable dt = new DataTable();
                 Sda.Fill(dt);

@@ -14,7 +14,7 @@
     </asp:GridView>
     <asp:SqlDataSource ID="SqlDataSource1" runat="server" ConnectionString="<%$ ConnectionStrings:testConnectionString %>"
         SelectCommand="SELECT CourseID, CourseName, CourseCat, Compliant, Score, Completed FROM Course WHERE Username = @Username ORDER BY CourseName">
-        <SelectParameters><asp:ControlParameter Name="Username" ControlID="lbl_UserName" PropertyName="Text" /></SelectParameters>
+        <SelectParameters><asp:QueryStringParameter Name="Username" QueryStringField="uname" /></SelectParameters>
     </asp:SqlDataSource>
     <p><a href="UserSummary.aspx">Back to users</a></p>
 </asp:Content>

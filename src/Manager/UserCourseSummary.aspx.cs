@@ -21,7 +21,7 @@ namespace helloWorld.Manager
             }
 
             //getting User from the query string
-            lbl_UserName.Text = Request.QueryString["uname"].UrlDecode();
+            lbl_UserName.Text = HttpUtility.HtmlEncode(Request.QueryString["uname"].UrlDecode());
         }
 
         protected void btn_CourseDetail_Click(object sender, EventArgs e)
@@ -34,7 +34,7 @@ namespace helloWorld.Manager
             //This is the id of the link button(column1)
             string CourseID = Grow.Cells[0].Text;
 
-            Response.Redirect(string.Format("~/Manager/UserCourseDetail.aspx?uname={0}&cid={1}", lbl_UserName.Text.UrlEncode(), CourseID.UrlEncode()));
+            Response.Redirect(string.Format("~/Manager/UserCourseDetail.aspx?uname={0}&cid={1}", HttpUtility.HtmlDecode(lbl_UserName.Text).UrlEncode(), CourseID.UrlEncode()));
         }
     }
 }

@@ -13,6 +13,11 @@ namespace helloWorld.Manager
         string conStr = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user1"] == null)
+            {
+                Response.Redirect("~/Managers_login.aspx");
+                return;
+            }
             lvlStation.Text = Session["Location"].ToString();
         }
 

@@ -19,6 +19,11 @@ namespace helloWorld.Manager
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user1"] == null)
+            {
+                Response.Redirect("~/Managers_login.aspx");
+                return;
+            }
             showdata();
         }
 

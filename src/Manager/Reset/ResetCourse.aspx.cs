@@ -13,7 +13,7 @@ namespace helloWorld.Manager.Reset
         string conStr = System.Configuration.ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if(!IsPostBack && Session["user1"] == null)
+            if(Session["user1"] == null)
             {
                 Response.Redirect("~/Managers_login.aspx");
                 return;
