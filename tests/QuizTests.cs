@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -10,23 +11,37 @@ namespace Tests
         const string P = "ctl00$ContentPlaceHolder1$";
 
         // A station, a three-question quiz in a category of its own, and an employee it is assigned to (signed in).
-        static async Task<(Browser employee, string quiz, string id, string category)> Setup()
+        // The third question has three options (right answer A).
+        static async Task<(Browser employee, string quiz, string id, string category)> Setup(string minutes = "10")
         {
             var admin = await AdminTests.SignIn();
             var station = await Site.AddStation(admin);
             var category = Site.Unique("Cat");
-            var (quiz, id) = await Site.AddQuiz(admin, category);
+            var (quiz, id) = await Site.AddQuiz(admin, category, 2, minutes);
+            await admin.Post(new Dictionary<string, string>
+            {
+                [P + "txtQueName"] = "Question 3 of " + quiz, [P + "txtop1"] = "Right 3", [P + "txtop2"] = "Wrong B3", [P + "txtop3"] = "Wrong C3", [P + "DDLAns"] = "A",
+            }, P + "btnSave", files: Site.NoFile(P + "fu_QuestionImage"));
             var (user, password) = await Site.AddEmployee(admin, station);
             return (await Site.SignIn("/Default.aspx", user, password), quiz, id, category);
         }
 
-        // Answers the attempt page's questions (the first `wrong` wrongly) until the result page.
+        // Answers the attempt page's questions (the first `wrong` wrongly) until the result page, after one tick of its timer.
+        // The third question's empty option D is not shown; the time taken is the few seconds the attempt took.
         static async Task Answer(Browser b, int wrong)
         {
             var p = b.Html.Contains(P + "btnSubAns") ? P : "";
+            await b.Post(null, target: p + "Timer1");
             for (int i = 0; b.Url.AbsolutePath.Contains("Quiz.aspx"); i++)
+            {
+                if (i == 2) Assert.DoesNotContain("rowD", b.Html);
                 await b.Post(new Dictionary<string, string> { [p + "answer"] = i < wrong ? "RbB" : "RbA" }, p + "btnSubAns");
+            }
+            Assert.InRange(TimeTaken(b), 0, 0.25);
         }
+
+        static double TimeTaken(Browser b) =>
+            double.Parse(Regex.Match(b.Text("lbtotaltime"), "Total Time Taken: ([\\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
 
         static int AnswerRows(Browser b) => Regex.Matches(b.Html, "<td>Question \\d").Count;
 
@@ -40,6 +55,8 @@ namespace Tests
             await employee.Post(null, P + "btnSubAns");
             Assert.Contains("alert('Please Select at least one Option')", employee.Html);
             Assert.Equal("1", employee.Text("ctl00_ContentPlaceHolder1_lbNum"));
+            await Answer(employee, 0);
+            Assert.Equal("Your score: 100%", employee.Text("lbtotalCorrectAns"));
 
             Assert.Equal("Your score: 67%", await Site.TakeQuiz(employee, id, wrong: 1));
             Assert.Equal("Read the Course Material Again!", employee.Text("lbthanksmsg"));
@@ -54,12 +71,12 @@ namespace Tests
         [Fact]
         public async Task U2_TimedOutAttemptReachesResult_FourthAttemptGoesToAlreadyTaken()
         {
-            var (employee, _, id, _) = await Setup();
+            var (employee, _, id, _) = await Setup(minutes: "0");
             await employee.Get("/Users/ShowCoursePdf.aspx?cid=" + id);
             await employee.Post(null, P + "ShowButton");
             await employee.Post(new Dictionary<string, string> { [P + "answer"] = "RbA" }, P + "btnSubAns");
-            // the deadline passes (the page keeps it in a hidden field) and the timer ticks
-            await employee.Post(new Dictionary<string, string> { [P + "hide_timeout"] = "2000-01-01 00:00:00" }, target: P + "Timer1");
+            // the quiz has no time: at the timer's tick the deadline has passed
+            await employee.Post(null, target: P + "Timer1");
             Assert.EndsWith("/FinishQuiz_Result.aspx", employee.Url.AbsolutePath);
             Assert.Equal("Your score: 33%", employee.Text("lbtotalCorrectAns"));
             Assert.Equal(1, AnswerRows(employee));

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
@@ -30,6 +31,11 @@ namespace helloWorld.Users.newQuiz
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             if (!IsPostBack)
             {
 
@@ -39,7 +45,7 @@ namespace helloWorld.Users.newQuiz
                     !string.IsNullOrEmpty(Request.QueryString["totalq"]))
                 {
 
-                    lbqid.Text = Extensions.UrlDecode(Request.QueryString["qid"]);
+                    lbqid.Text = HttpUtility.HtmlEncode(Extensions.UrlDecode(Request.QueryString["qid"]));
                     hide_Attempt.Value = Extensions.UrlDecode(Request.QueryString["Attempt"]);
                     string quiztime = (Extensions.UrlDecode(Request.QueryString["time"]));
                     hide_TotalQ.Value = Extensions.UrlDecode(Request.QueryString["totalq"]);
@@ -60,7 +66,7 @@ namespace helloWorld.Users.newQuiz
                         lbParticipant.Text = Session["user"].ToString();
 
                     }
-                    lbtotaltime.Text = "Total Time Taken: " + quiztime + "(Minute)";
+                    lbtotaltime.Text = "Total Time Taken: " + HttpUtility.HtmlEncode(quiztime) + "(Minute)";
                     loadresult();
                     ResultSummary();
 
@@ -79,7 +85,7 @@ namespace helloWorld.Users.newQuiz
         {
             try
             {
-                SqlConnection myConnection1 = new SqlConnection(ConnectionString);
+                using SqlConnection myConnection1 = new SqlConnection(ConnectionString);
                 myConnection1.Open();
                 SqlCommand myCommand = new SqlCommand("FSS_Find_result_Sheet", myConnection1);
                 myCommand.CommandType = CommandType.StoredProcedure;
@@ -109,7 +115,7 @@ namespace helloWorld.Users.newQuiz
             string constring;
             constring = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
 
-            SqlConnection mycon = new SqlConnection(constring);
+            using SqlConnection mycon = new SqlConnection(constring);
 
 
 
@@ -130,6 +136,9 @@ namespace helloWorld.Users.newQuiz
 
             mycon.Open();
             string pass = Convert.ToString(dt.Rows[0].ItemArray[0]);
+            SqlCommand totalq = new SqlCommand("Select Count(*) from FSS_Questions where Quiz_id = @quizid", mycon);
+            totalq.Parameters.AddWithValue("@quizid", lbqid.Text);
+            hide_TotalQ.Value = Convert.ToString(totalq.ExecuteScalar());
 
             mycon.Close();
 

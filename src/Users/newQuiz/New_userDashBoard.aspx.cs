@@ -24,6 +24,11 @@ namespace helloWorld.Users.newQuiz
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             if (!this.IsPostBack)
             {
                

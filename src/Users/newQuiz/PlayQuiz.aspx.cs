@@ -51,6 +51,11 @@ namespace helloWorld.Users.newQuiz
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             if (!IsPostBack)
             {
                 if (string.IsNullOrEmpty(Request.QueryString["cid"]) ||
@@ -168,7 +173,7 @@ namespace helloWorld.Users.newQuiz
                     lbQuizName.Text = dt.Rows[0]["CourseName"].ToString();
                     lbtotalTime.Text = dt.Rows[0]["Qtime"].ToString();
                     hide_TestType.Value = dt.Rows[0]["CourseCat"].ToString();
-                    hide_timeout.Value = DateTime.Now.AddSeconds(Convert.ToInt32(lbtotalTime.Text) * 60).ToString();
+                    Session["timeout"] = DateTime.Now.AddSeconds(Convert.ToInt32(lbtotalTime.Text) * 60).ToString();
                 }
             }
         }
@@ -267,6 +272,7 @@ namespace helloWorld.Users.newQuiz
                         lbl_AnswerB.Text = dt.Rows[0].ItemArray[6].ToString();
                         rowC.Visible = true;
                         lbl_AnswerC.Text = dt.Rows[0].ItemArray[7].ToString();
+                        rowD.Visible = false;
                         lbl_AnswerD.Text = dt.Rows[0].ItemArray[10].ToString();
                         lbans.Text = dt.Rows[0].ItemArray[8].ToString();
                         
@@ -330,19 +336,19 @@ namespace helloWorld.Users.newQuiz
 
         protected void Timer1_Tick(object sender, EventArgs e)
         {
-            if (System.DateTime.Compare(System.DateTime.Now, System.DateTime.Parse(hide_timeout.Value)) < 0)
+            if (System.DateTime.Compare(System.DateTime.Now, System.DateTime.Parse(Session["timeout"].ToString())) < 0)
             {
                 TimeSpan dt;
-                dt = System.DateTime.Parse(hide_timeout.Value).Subtract(System.DateTime.Now);
+                dt = System.DateTime.Parse(Session["timeout"].ToString()).Subtract(System.DateTime.Now);
                 int m1 = (int)dt.TotalMinutes;
                 String r1 = Convert.ToString(m1);
 
-                dt = System.DateTime.Parse(hide_timeout.Value).Subtract(System.DateTime.Now);
+                dt = System.DateTime.Parse(Session["timeout"].ToString()).Subtract(System.DateTime.Now);
                 int s1 = ((int)dt.TotalSeconds % 60);
 
                 int mi = Convert.ToInt32(r1);
 
-                lbTime.Text = mi.ToString() + "." + s1.ToString();
+                lbTime.Text = (mi + s1 / 60.0).ToString("0.00");
             }
             else
             {
@@ -364,7 +370,7 @@ namespace helloWorld.Users.newQuiz
 
         public void insertRecord()
         {
-            SqlConnection con = new SqlConnection(ConnectionString);
+            using SqlConnection con = new SqlConnection(ConnectionString);
             string query = "Select ROW_NUMBER() OVER(ORDER BY id asc) AS 'SL NO.', * from FSS_Questions";
             SqlDataAdapter da = new SqlDataAdapter(query, ConnectionString);
             DataTable dt = new DataTable();
@@ -380,7 +386,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         IsCorrectAns = true;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -405,7 +411,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         this.IsCorrectAns = false;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -434,7 +440,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         IsCorrectAns = true;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -459,7 +465,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         this.IsCorrectAns = false;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -488,7 +494,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         IsCorrectAns = true;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -513,7 +519,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         this.IsCorrectAns = false;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -542,7 +548,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         IsCorrectAns = true;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))
@@ -567,7 +573,7 @@ namespace helloWorld.Users.newQuiz
                     {
                         this.IsCorrectAns = false;
 
-                        SqlConnection con2 = new SqlConnection(ConnectionString);
+                        using SqlConnection con2 = new SqlConnection(ConnectionString);
                         con2.Open();
 
                         using (SqlCommand cmd = new SqlCommand("FSS_Insert_Quiz_respones2", con2))

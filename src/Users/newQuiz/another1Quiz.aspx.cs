@@ -17,6 +17,11 @@ namespace helloWorld.Users.newQuiz
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
 
             if (!IsPostBack)
             {
@@ -89,8 +94,8 @@ namespace helloWorld.Users.newQuiz
                 Response.Cookies["QuizCookies"]["UserID"] = lbParticipant.Text;
                 Response.Cookies["QuizCookies"]["qname"] = lbQuizName.Text;
                 Response.Cookies["QuizCookies"]["Qid"] = lbqid.Text;
-                // Time used is total minutes minus the remaining "m.s" text read as a decimal,
-                // e.g. 10 - 7.45 = 2.55, formatted as "02.55".
+                // Time used is total minutes minus the remaining minutes on the label,
+                // e.g. 10 - 7.75 = 2.25, formatted as "02.25".
                 Response.Cookies["QuizCookies"]["Qtime"] = (Math.Round(Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text),2)).ToString("00.00");
 
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
@@ -166,9 +171,9 @@ namespace helloWorld.Users.newQuiz
                 Int32 Second = Convert.ToInt32(timee);
                 Int32 Third = Convert.ToInt32(second);
 
-                // The label joins minutes and seconds with a dot, so 7 min 5 s shows as "7.5".
-                // Later code reads this text back as a decimal number of minutes.
-                lbTime.Text = Second + "." + Third;
+                // The label shows the minutes left as a decimal number, so 7 min 5 s shows as
+                // "7.08". Later code reads this text back as minutes.
+                lbTime.Text = (Second + Third / 60.0).ToString("0.00");
             }
 
 
@@ -199,7 +204,7 @@ namespace helloWorld.Users.newQuiz
         /// </summary>
         public void insertRecord()
         {
-            SqlConnection con = new SqlConnection(ConnectionString);
+            using SqlConnection con = new SqlConnection(ConnectionString);
             // The full question table is loaded here. Only its row count is used: when it is
             // empty, nothing is saved.
             string str = "Select ROW_NUMBER() OVER(ORDER BY id asc) AS 'SL NO.', * from PRIBEVIO_Questions";
@@ -216,7 +221,7 @@ namespace helloWorld.Users.newQuiz
                 {
                     if (answer == "A")
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones3", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -226,7 +231,7 @@ namespace helloWorld.Users.newQuiz
                         cmd.Parameters.AddWithValue("@Ans", RbA.Text);
                         cmd.Parameters.AddWithValue("@point", "1");
                         // Time used is stored in the same "00.00" form as in the cookie; @leftTime
-                        // stores the raw "m.s" label text.
+                        // stores the label's minutes left.
                         cmd.Parameters.AddWithValue("@Qtime", (Math.Round(Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text), 2)).ToString("00.00"));
                         cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
 
@@ -235,7 +240,7 @@ namespace helloWorld.Users.newQuiz
                     }
                     else
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones3", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -256,7 +261,7 @@ namespace helloWorld.Users.newQuiz
                 {
                     if (answer == "B")
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones3", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -273,7 +278,7 @@ namespace helloWorld.Users.newQuiz
                     }
                     else
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones3", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -295,7 +300,7 @@ namespace helloWorld.Users.newQuiz
                 {
                     if (answer == "C")
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones3", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -312,7 +317,7 @@ namespace helloWorld.Users.newQuiz
                     }
                     else
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones3", conn);
                         cmd.CommandType = CommandType.StoredProcedure;

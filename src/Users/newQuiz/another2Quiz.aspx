@@ -12,7 +12,7 @@
                 <p><asp:Label ID="Label1" runat="server" Text="Question" /> <asp:Label ID="lbNum" runat="server" Text="1" /> of <asp:Label ID="lbTotalQue" runat="server" /></p>
                 <asp:UpdatePanel ID="UpdatePanel2" runat="server">
                     <ContentTemplate>
-                        <p><asp:Label ID="Label2" runat="server" Text="Time left (min.sec):" /> <asp:Label ID="lbTime" runat="server" Text="0" /> of <asp:Label ID="lbtotalTime" runat="server" /> minutes</p>
+                        <p><asp:Label ID="Label2" runat="server" Text="Time left (minutes):" /> <asp:Label ID="lbTime" runat="server" Text="0" /> of <asp:Label ID="lbtotalTime" runat="server" /> minutes</p>
                         <asp:Timer ID="Timer1" runat="server" Interval="1000" OnTick="Timer1_Tick" />
                     </ContentTemplate>
                 </asp:UpdatePanel>

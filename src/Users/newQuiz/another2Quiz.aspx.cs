@@ -17,6 +17,11 @@ namespace helloWorld.Users.newQuiz
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
 
             if (!IsPostBack)
             {
@@ -84,8 +89,8 @@ namespace helloWorld.Users.newQuiz
                 Response.Cookies["QuizCookies"]["UserID"] = lbParticipant.Text;
                 Response.Cookies["QuizCookies"]["qname"] = lbQuizName.Text;
                 Response.Cookies["QuizCookies"]["Qid"] = lbqid.Text;
-                // Time used is total minutes minus the remaining "m.s" text read as a decimal,
-                // e.g. 10 - 7.45 = 2.55, giving "02.55".
+                // Time used is total minutes minus the remaining minutes on the label,
+                // e.g. 10 - 7.75 = 2.25, giving "02.25".
                 Response.Cookies["QuizCookies"]["Qtime"] = (Math.Round(Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text), 2)).ToString("00.00");
 
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
@@ -157,9 +162,9 @@ namespace helloWorld.Users.newQuiz
                 Int32 Second = Convert.ToInt32(timee);
                 Int32 Third = Convert.ToInt32(second);
 
-                // The label uses the form "minutes.seconds" with no zero padding, so 7 min 5 s
-                // shows as "7.5". Other code parses it as a decimal.
-                lbTime.Text = Second + "." + Third;
+                // The label shows the minutes left as a decimal number, so 7 min 5 s shows as
+                // "7.08". Other code parses it as minutes.
+                lbTime.Text = (Second + Third / 60.0).ToString("0.00");
             }
 
 
@@ -190,7 +195,7 @@ namespace helloWorld.Users.newQuiz
         /// </summary>
         public void insertRecord()
         {
-            SqlConnection con = new SqlConnection(ConnectionString);
+            using SqlConnection con = new SqlConnection(ConnectionString);
             // Only the row count of this query matters here: an empty question table means nothing
             // is saved.
             string str = "Select ROW_NUMBER() OVER(ORDER BY id asc) AS 'SL NO.', * from PRIBEVIO_Questions";
@@ -207,7 +212,7 @@ namespace helloWorld.Users.newQuiz
                 {
                     if (answer == "A")
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones4", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -216,8 +221,8 @@ namespace helloWorld.Users.newQuiz
                         cmd.Parameters.AddWithValue("@Qno", lbid.Text);
                         cmd.Parameters.AddWithValue("@Ans", RbA.Text);
                         cmd.Parameters.AddWithValue("@point", "1");
-                        // Time used is in "00.00" form; @leftTime stores the unparsed "m.s" label
-                        // text.
+                        // Time used is in "00.00" form; @leftTime stores the label's minutes
+                        // left.
                         cmd.Parameters.AddWithValue("@Qtime", (Math.Round(Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text), 2)).ToString("00.00"));
                         cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
 
@@ -226,7 +231,7 @@ namespace helloWorld.Users.newQuiz
                     }
                     else
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones4", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -247,7 +252,7 @@ namespace helloWorld.Users.newQuiz
                 {
                     if (answer == "B")
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones4", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -264,7 +269,7 @@ namespace helloWorld.Users.newQuiz
                     }
                     else
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones4", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -286,7 +291,7 @@ namespace helloWorld.Users.newQuiz
                 {
                     if (answer == "C")
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones4", conn);
                         cmd.CommandType = CommandType.StoredProcedure;
@@ -303,7 +308,7 @@ namespace helloWorld.Users.newQuiz
                     }
                     else
                     {
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones4", conn);
                         cmd.CommandType = CommandType.StoredProcedure;

@@ -17,6 +17,11 @@ namespace helloWorld.Users.newQuiz
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             if (!IsPostBack)
             {
 
@@ -131,7 +136,7 @@ namespace helloWorld.Users.newQuiz
 
                     //hide txt
                     hide_TestType.Value = dt.Rows[0]["CourseCat"].ToString();
-                    hide_timeout.Value = DateTime.Now.AddSeconds(Convert.ToInt32(lbtotalTime.Text) * 60).ToString();
+                    Session["timeout"] = DateTime.Now.AddSeconds(Convert.ToInt32(lbtotalTime.Text) * 60).ToString();
 
                 }
 
@@ -250,6 +255,7 @@ namespace helloWorld.Users.newQuiz
                         RbB.Text = Data.Rows[0].ItemArray[6].ToString();
                         rowC.Visible = true;
                         RbC.Text = Data.Rows[0].ItemArray[7].ToString();
+                        rowD.Visible = false;
                         RbD.Text = Data.Rows[0].ItemArray[10].ToString();
 
                         string questionImagePath = Data.Rows[0]["Question_Image"]?.ToString() ?? "";
@@ -306,20 +312,20 @@ namespace helloWorld.Users.newQuiz
         {
             TimeSpan interval;
 
-            if (DateTime.Compare(DateTime.Now, DateTime.Parse(hide_timeout.Value)) < 0)
+            if (DateTime.Compare(DateTime.Now, DateTime.Parse(Session["timeout"].ToString())) < 0)
             {
 
-                interval = DateTime.Parse(hide_timeout.Value).Subtract(DateTime.Now);
+                interval = DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now);
                 var minutes = (int)interval.TotalMinutes;
 
                 var minutesText = minutes.ToString();
 
-                interval = DateTime.Parse(hide_timeout.Value).Subtract(DateTime.Now);
+                interval = DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now);
 
                 var sec = (int)interval.TotalSeconds % 60;
 
                 var mi = Convert.ToInt32(minutesText);
-                lbTime.Text = mi.ToString() + "." + sec.ToString();
+                lbTime.Text = (mi + sec / 60.0).ToString("0.00");
 
 
 
@@ -358,7 +364,7 @@ namespace helloWorld.Users.newQuiz
         public void insertRecord()
         {
             string correctAns = LoadCorrectAnswer();
-            SqlConnection con = new SqlConnection(ConnectionString);
+            using SqlConnection con = new SqlConnection(ConnectionString);
 
             string sql = "Select ROW_NUMBER() OVER(ORDER BY id asc) AS 'SL NO.', * from PRIBEVIO_Questions";
             SqlDataAdapter Adapter = new SqlDataAdapter(sql, ConnectionString);
@@ -375,7 +381,7 @@ namespace helloWorld.Users.newQuiz
                     if (correctAns == "A")
                     {
                         IsCorrectAns = true;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -398,7 +404,7 @@ namespace helloWorld.Users.newQuiz
                     else
                     {
                         IsCorrectAns = false;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -423,7 +429,7 @@ namespace helloWorld.Users.newQuiz
                     if (correctAns == "B")
                     {
                         IsCorrectAns = true;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -445,7 +451,7 @@ namespace helloWorld.Users.newQuiz
                     else
                     {
                         IsCorrectAns = false;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -471,7 +477,7 @@ namespace helloWorld.Users.newQuiz
                     if (correctAns == "C")
                     {
                         IsCorrectAns = true;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -494,7 +500,7 @@ namespace helloWorld.Users.newQuiz
                     else
                     {
                         IsCorrectAns = false;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -519,7 +525,7 @@ namespace helloWorld.Users.newQuiz
                     if (correctAns == "D")
                     {
                         IsCorrectAns = true;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
@@ -540,7 +546,7 @@ namespace helloWorld.Users.newQuiz
                     else
                     {
                         IsCorrectAns = false;
-                        SqlConnection conn = new SqlConnection(ConnectionString);
+                        using SqlConnection conn = new SqlConnection(ConnectionString);
                         conn.Open();
 
                         SqlCommand cmd = new SqlCommand("PRIBEVIO_Insert_Quiz_respones2", conn);
