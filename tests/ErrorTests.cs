@@ -9,7 +9,7 @@ namespace Tests
         public async Task U12_UnhandledErrorShowsOops()
         {
             var b = new Browser();
-            await b.Get("/Users/UserDash.aspx");
+            await b.Get("/Users/viewSafetyBlt.ashx?Id=x");
             Assert.EndsWith("/ErrorPages/Oops.aspx", b.Url.AbsolutePath);
             Assert.Contains("Oops", b.Html);
         }

@@ -78,10 +78,13 @@ namespace Tests
             var file = Embedded(employee);
             await employee.Post(button: C + "iRead");
             Assert.Equal(bulletin, employee.Text("ctl00_ContentPlaceHolder1_safetybltname"));
+            Assert.Contains(WebUtility.HtmlEncode(bulletin), employee.Html);
             await employee.Post(new Dictionary<string, string> { [C + "safetyName"] = "Ann Signed" }, C + "Button10");
             Assert.EndsWith("/Users/ViewSafetyBlt.aspx", employee.Url.AbsolutePath);
             await employee.Get(file);
             Assert.Equal(Pdf(bulletin), employee.Bytes);
+            await employee.Get("/Users/Sign_Here.aspx?bltname=" + Uri.EscapeDataString(bulletin));
+            Assert.Contains(WebUtility.HtmlEncode(bulletin), employee.Html);
 
             await admin.Get("/Admin/safetyBltRecords.aspx");
             await admin.Post(new Dictionary<string, string> { [C + "DropDownList1"] = station, [C + "DropDownList2"] = bulletin }, target: C + "DropDownList2");

@@ -131,6 +131,11 @@ namespace Tests
             Assert.Equal(station, employee.Text("ctl00_lvlStation"));
             await employee.Post(target: "ctl00$btnLogout");
             Assert.EndsWith("/Default.aspx", employee.Url.AbsolutePath);
+            foreach (var page in new[] { "viewTestMaterial", "newQuiz/New_userDashBoard", "ViewSafetyBlt", "viewData" })
+            {
+                await employee.Get("/Users/" + page + ".aspx");
+                Assert.EndsWith("/Default.aspx", employee.Url.AbsolutePath);
+            }
 
             await admin.Get("/Admin/EmployeeLoginReport.aspx");
             await admin.Post(new Dictionary<string, string> { [Content + "txtSearch"] = user }, Content + "btnadd");

@@ -141,6 +141,13 @@ namespace Tests
             Assert.Equal("your score is 67% and your compliant is No", await Site.TakeBankTest(employee, course, wrong: 1));
             await employee.Get("/Users/UserDash2.aspx");
             Assert.Matches("<td>No</td><td>67</td>", employee.Row(course));
+
+            // Again: the first answer right, Back, then wrong; Next twice on the last question. Each question counts once.
+            var take = Regex.Match(employee.Row(course), "__doPostBack\\(&#39;([^&]*lnkTake)&#39;").Groups[1].Value;
+            await employee.Post(null, target: take);
+            foreach (var (button, answer) in new[] { ("next", "RadioButton1"), ("back", ""), ("next", "RadioButton2"), ("next", "RadioButton1"), ("next", "RadioButton1"), ("next", "RadioButton1"), ("finish", "") })
+                await employee.Post(answer == "" ? null : new Dictionary<string, string> { ["answer"] = answer }, button);
+            Assert.Matches("<td>No</td><td>67</td>", employee.Row(course));
         }
     }
 }

@@ -13,6 +13,11 @@ namespace helloWorld.Users
         private string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             if (!IsPostBack)
             {
                 showdata2();

@@ -13,11 +13,16 @@ namespace helloWorld.Users
         private string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             if (!IsPostBack)
             {
                 if (!String.IsNullOrEmpty(Request.QueryString["bltname"]))
                 {
-                    safetybltname.Text = Request.QueryString["bltname"].UrlDecode();
+                    safetybltname.Text = HttpUtility.HtmlEncode(Request.QueryString["bltname"].UrlDecode());
                 }
                 else
                 {
@@ -37,7 +42,7 @@ namespace helloWorld.Users
                 cmd.Parameters.AddWithValue("@SignName", safetyName.Text.Trim());
                 cmd.Parameters.AddWithValue("@Date", DateTime.Now);
                 cmd.Parameters.AddWithValue("@Username", Session["user"].ToString());
-                cmd.Parameters.AddWithValue("@SafetyBlt", safetybltname.Text.Trim());
+                cmd.Parameters.AddWithValue("@SafetyBlt", HttpUtility.HtmlDecode(safetybltname.Text).Trim());
                 cmd.ExecuteNonQuery();
                 conn.Close();
                 Response.Redirect("~/Users/ViewSafetyBlt.aspx");

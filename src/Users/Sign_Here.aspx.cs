@@ -17,7 +17,7 @@ namespace helloWorld.Users
             {
                 if(!String.IsNullOrEmpty(Request.QueryString["bltname"]))
                 {
-                    safetybltname.Text = Request.QueryString["bltname"].UrlDecode();
+                    safetybltname.Text = HttpUtility.HtmlEncode(Request.QueryString["bltname"].UrlDecode());
                 }
                 else
                 {
@@ -38,7 +38,7 @@ namespace helloWorld.Users
                 cmd.Parameters.AddWithValue("@SignName", safetyName.Text.Trim());
                 cmd.Parameters.AddWithValue("@Date", DateTime.Now);
                 cmd.Parameters.AddWithValue("@Username", Session["user"].ToString());
-                cmd.Parameters.AddWithValue("@SafetyBlt", safetybltname.Text.Trim());
+                cmd.Parameters.AddWithValue("@SafetyBlt", HttpUtility.HtmlDecode(safetybltname.Text).Trim());
                 cmd.ExecuteNonQuery();
                 conn.Close();
                 Response.Redirect("~/Users/ViewSafetyBlt.aspx");

@@ -11,6 +11,11 @@ namespace helloWorld.Users
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             Label1.Text = Session["Name"].ToString();
 
             // แสดงสถานี (Location) ถ้ามี

@@ -14,13 +14,18 @@ namespace helloWorld.Users
         string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
 
 
             lvlEmployeeID.Visible = false;
             showdata2();
             showdata();
 
-            SqlConnection con = new SqlConnection(conStr);
+            using SqlConnection con = new SqlConnection(conStr);
             SqlCommand cmd = new SqlCommand(" SELECT * From  Course2 where UserName=@UserName and CourseCat=@CourseCat", con);
             cmd.Parameters.AddWithValue("@UserName", Convert.ToString(Session["user"]));
             cmd.Parameters.AddWithValue("@CourseCat", Convert.ToString(Session["CourseCat"]));

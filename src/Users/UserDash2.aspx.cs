@@ -14,6 +14,11 @@ namespace helloWorld.Users
         string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
 
 
             lvlEmployeeID.Visible = false;
@@ -22,7 +27,7 @@ namespace helloWorld.Users
 
             showdata();
 
-            SqlConnection con = new SqlConnection(conStr);
+            using SqlConnection con = new SqlConnection(conStr);
             SqlCommand cmd = new SqlCommand(" SELECT * From  Course2 where UserName=@UserName", con);
             cmd.Parameters.AddWithValue("@UserName", Convert.ToString(Session["user"]));
             SqlParameter para = new SqlParameter("Id", SqlDbType.NVarChar);

@@ -14,13 +14,18 @@ namespace helloWorld.Users
         string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
 
 
             lvlEmployeeID.Visible = false;
             string id = Session["user"].ToString();
             showdata2();
 
-            SqlConnection con = new SqlConnection(conStr);
+            using SqlConnection con = new SqlConnection(conStr);
             SqlCommand cmd = new SqlCommand(" SELECT DISTINCT CourseCat From  Course where UserName=@UserName", con);
             cmd.Parameters.AddWithValue("@UserName", Convert.ToString(Session["user"]));
             SqlParameter para = new SqlParameter("Id", SqlDbType.NVarChar);

@@ -25,7 +25,7 @@ namespace helloWorld.Users
             showdata();
 
 
-            SqlConnection con = new SqlConnection(connectionString);
+            using SqlConnection con = new SqlConnection(connectionString);
             SqlCommand cmd = new SqlCommand(" SELECT tbCourse.CourseId,tbCourse.CourseName From  dbo.tbUserCourse inner join dbo.tbCourse ON  dbo.tbUserCourse.CourseId =  dbo.tbCourse.CourseId where UserId=@UserId", con);
             SqlParameter para = new SqlParameter("UserId", SqlDbType.NVarChar);
             para.Value = lvlEmployeeID.Text;

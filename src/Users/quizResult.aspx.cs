@@ -16,6 +16,11 @@ namespace helloWorld.Users
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             string user = Session["user"].ToString();
             BindGridViewData();
 
@@ -70,7 +75,6 @@ namespace helloWorld.Users
             document.Close();
             Response.ContentType = "application/pdf";
             Response.AppendHeader("content-disposition", "attachment;filename=Employees.pdf");
-            Response.Write(document);
             Response.Flush();
             Response.End();
         }

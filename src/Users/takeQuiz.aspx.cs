@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
@@ -30,6 +31,11 @@ namespace helloWorld.Users
         private string compliant;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             string myval = "SELECT COUNT(*) FROM new_results where username=@username and test=@test GROUP BY username";
             int numSessions = 0;
 
@@ -53,12 +59,12 @@ namespace helloWorld.Users
             uname = Session["user"].ToString();
             testtype = Session["coursename"].ToString();
             count = Convert.ToInt16(Request.QueryString["count"]);
-            marks = Convert.ToInt16(Request.QueryString["marks"]);
             if (count == 0)
             {
                 count = 1;
-
+                Session["marks"] = new Dictionary<int, int>();
             }
+            marks = ((Dictionary<int, int>)Session["marks"]).Values.Sum();
 
             time.Text = DateTime.Now.ToString();
             con = new SqlConnection(ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString);
@@ -170,10 +176,7 @@ namespace helloWorld.Users
                 ccmd = new SqlCommand("select * from new_question where quid=" + qid.ToString() + "and ans=" + ans.ToString(), con);
                 cdr = ccmd.ExecuteReader();
 
-                if (cdr.HasRows)
-                {
-                    marks++;
-                }
+                ((Dictionary<int, int>)Session["marks"])[count] = cdr.HasRows ? 1 : 0;
                 con.Close();
                 count++;
                 con.Open();
@@ -191,7 +194,7 @@ namespace helloWorld.Users
                 finalresult.Parameters.AddWithValue("@CorrectAnswer", answervar);
                 finalresult.ExecuteNonQuery();
                 con.Close();
-                Response.Redirect("takeQuiz.aspx?testtype=" + testtype + "&count=" + count.ToString() + "&marks=" + marks.ToString());
+                Response.Redirect("takeQuiz.aspx?testtype=" + testtype + "&count=" + count.ToString());
             }
             else
             {
@@ -216,13 +219,10 @@ namespace helloWorld.Users
                 ccmd = new SqlCommand("select * from new_question where quid=" + qid.ToString() + "and ans=" + ans.ToString(), con);
                 cdr = ccmd.ExecuteReader();
 
-                if (cdr.HasRows)
-                {
-                    marks++;
-                }
+                ((Dictionary<int, int>)Session["marks"])[count] = cdr.HasRows ? 1 : 0;
                 con.Close();
                 lvlMsg.Visible = true;
-                Response.Redirect("takeQuiz.aspx?testtype=" + testtype + "&count=" + count.ToString() + "&marks=" + marks.ToString());
+                Response.Redirect("takeQuiz.aspx?testtype=" + testtype + "&count=" + count.ToString());
             }
 
         }

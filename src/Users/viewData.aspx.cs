@@ -14,6 +14,11 @@ namespace helloWorld.Users
         private string connectionString = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["user"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
             loadData();
             showdata();
         }
@@ -46,7 +51,7 @@ namespace helloWorld.Users
                     return;
                 }
                 Response.Clear();
-                Response.ContentType = "application/octect-stream";
+                Response.ContentType = "application/octet-stream";
                 Response.AppendHeader("content-disposition", "filename=" + e.CommandArgument?.ToString());
                 Response.TransmitFile(filePath);
                 Response.End();
@@ -61,7 +66,7 @@ namespace helloWorld.Users
         }
         private void loadData()
         {
-            SqlConnection conn = new SqlConnection(connectionString);
+            using SqlConnection conn = new SqlConnection(connectionString);
             conn.Open();
 
             DataTable dtblFiles = new DataTable();
@@ -88,7 +93,7 @@ namespace helloWorld.Users
         protected void btniSign_Click(object sender, EventArgs e)
         {
             //  insert iSign
-            SqlConnection conn = new SqlConnection(connectionString);
+            using SqlConnection conn = new SqlConnection(connectionString);
             conn.Open();
 
             SqlCommand cmd = new SqlCommand("iSign", conn);
