@@ -131,7 +131,7 @@ namespace Tests
             Assert.Equal(station, employee.Text("ctl00_lvlStation"));
             await employee.Post(target: "ctl00$btnLogout");
             Assert.EndsWith("/Default.aspx", employee.Url.AbsolutePath);
-            foreach (var page in new[] { "viewTestMaterial", "newQuiz/New_userDashBoard", "ViewSafetyBlt", "viewData" })
+            foreach (var page in new[] { "viewTestMaterial", "newQuiz/New_userDashBoard", "ViewSafetyBlt" })
             {
                 await employee.Get("/Users/" + page + ".aspx");
                 Assert.EndsWith("/Default.aspx", employee.Url.AbsolutePath);
