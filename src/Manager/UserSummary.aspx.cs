@@ -28,9 +28,9 @@ namespace helloWorld.Manager
             //get the gridview row header to access its cell values
             GridViewRow Grow = (GridViewRow)Lbtn.NamingContainer;
             //This is the username of the link button(column1)
-            string AllStar = Grow.Cells[0].Text;
+            string username = Grow.Cells[0].Text;
 
-            Response.Redirect(string.Format("~/Manager/UserCourseSummary.aspx?uname={0}", AllStar.UrlEncode()));
+            Response.Redirect(string.Format("~/Manager/UserCourseSummary.aspx?uname={0}", username.UrlEncode()));
         }
     }
 }
