@@ -44,8 +44,8 @@ namespace helloWorld.Manager
                         {
                             cmd.CommandType = CommandType.StoredProcedure;
                             cmd.Parameters.AddWithValue("@UserName", username);
-                            string CheckCourse = cmd.ExecuteScalar()?.ToString() ?? "";
-                            if (string.IsNullOrEmpty(CheckCourse))
+                            string userId = cmd.ExecuteScalar()?.ToString() ?? "";
+                            if (string.IsNullOrEmpty(userId))
                             {
 
                                 cmd.Parameters.Clear();
