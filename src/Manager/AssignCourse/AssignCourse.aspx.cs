@@ -45,8 +45,8 @@ namespace helloWorld.Manager.AssignCourse
             {
                 // values passed as a param to stored procedure 
                 this.txtcompliant.Text = "No";
-                double Score2 = 0;
-                string converter = "-";
+                double score = 0;
+                string completed = "-";
 
                 conn.Open();
                 SqlCommand cmd = new SqlCommand("AssignCourse2", conn);
@@ -55,8 +55,8 @@ namespace helloWorld.Manager.AssignCourse
                 cmd.Parameters.AddWithValue("@CourseID", this.DropDownListCourseId.SelectedValue);
                 cmd.Parameters.AddWithValue("@CourseName", this.DropDownListCourseName.SelectedValue);
                 cmd.Parameters.AddWithValue("@Compliant", this.txtcompliant.Text);
-                cmd.Parameters.AddWithValue("@Score", Score2);
-                cmd.Parameters.AddWithValue("@Completed", converter);
+                cmd.Parameters.AddWithValue("@Score", score);
+                cmd.Parameters.AddWithValue("@Completed", completed);
                 cmd.Parameters.AddWithValue("@ResetDate", DateTime.Now.AddYears(1).AddDays(15).ToShortDateString());
                 cmd.Parameters.AddWithValue("@CourseCat", this.DropDownCourseType.SelectedValue);
                 cmd.Parameters.AddWithValue("@MaterialName", this.DropDowntestMaterial.SelectedValue);
