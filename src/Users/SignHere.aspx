@@ -1,4 +1,4 @@
-<%@ Page Title="Sign the bulletin" Language="C#" MasterPageFile="~/Users/User.Master" AutoEventWireup="true" CodeBehind="Sign_Here.aspx.cs" Inherits="helloWorld.Users.SignHere" %>
+<%@ Page Title="Sign the bulletin" Language="C#" MasterPageFile="~/Users/User.Master" AutoEventWireup="true" CodeBehind="SignHere.aspx.cs" Inherits="helloWorld.Users.SignHere" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h2>Sign the bulletin</h2>
     <p>Bulletin: <asp:Label ID="safetybltname" runat="server" /></p>
