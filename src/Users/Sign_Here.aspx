@@ -1,4 +1,4 @@
-<%@ Page Title="Sign the bulletin" Language="C#" AutoEventWireup="true" CodeBehind="Sign_Here.2.aspx.cs" Inherits="helloWorld.Users.Sign_Here" %>
+<%@ Page Title="Sign the bulletin" Language="C#" AutoEventWireup="true" CodeBehind="Sign_Here.aspx.cs" Inherits="helloWorld.Users.Sign_Here" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">
