@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FinishQuiz_Result.2.aspx.cs" Inherits="helloWorld.Users.newQuiz.FinishQuiz_Result" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FinishQuiz_Result.aspx.cs" Inherits="helloWorld.Users.newQuiz.FinishQuiz_Result" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Quiz result</title></head>
