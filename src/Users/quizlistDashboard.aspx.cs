@@ -93,8 +93,7 @@ namespace helloWorld.Users
 
         protected void btnAction_click(object sender, EventArgs e)
         {
-            string Q1time = "200";
-            Session["Qtime"] = Q1time;
+            Session["Qtime"] = "200";
             string myval = "SELECT COUNT(*) FROM dbo.PRIBEVIO_quiz_responses2 where username=@username and quizid=@quizid";
             int numSessions = 0;
 
@@ -188,8 +187,7 @@ namespace helloWorld.Users
         }
         protected void ShowButton_Click(object sender, EventArgs e)
         {
-            string Q1time = "200";
-            Session["Qtime"] = Q1time;
+            Session["Qtime"] = "200";
             string myval = "SELECT COUNT(*) FROM dbo.PRIBEVIO_quiz_responses2 where username=@username and quizid=@quizid";
             int numSessions = 0;
 

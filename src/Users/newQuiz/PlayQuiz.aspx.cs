@@ -219,9 +219,8 @@ namespace helloWorld.Users.newQuiz
                     IsCorrectAns = false;
 
                     int key = Convert.ToInt32(lbid.Text) + 1;
-                    string queryString = key.ToString();
 
-                    lbid.Text = queryString;
+                    lbid.Text = key.ToString();
                     lbNum.Text = System.Convert.ToString(System.Convert.ToInt32(lbNum.Text) + 1);
 
                     SqlConnection con = new SqlConnection(ConnectionString);

@@ -25,10 +25,9 @@ namespace helloWorld.Users.newQuiz
 
             if (!IsPostBack)
             {
-                string previousPageName = "PRIBEVIO_quiz_responses3";
                 // This value is written to session for whichever page reads "response1"; it names
                 // the same table family as the stored procedure used in insertRecord.
-                Session["response1"] = previousPageName;
+                Session["response1"] = "PRIBEVIO_quiz_responses3";
 
                 // Runs only on the first request. Every session key read here must already exist,
                 // or ToString on the missing value throws.

@@ -27,8 +27,7 @@ namespace helloWorld.Users.newQuiz
             {
                 // This value is written to session for whichever page reads "response1"; it
                 // matches the "respones4" stored procedure used in insertRecord.
-                string previousPageName = "PRIBEVIO_quiz_responses4";
-                Session["response1"] = previousPageName;
+                Session["response1"] = "PRIBEVIO_quiz_responses4";
 
                 lbQuizName.Text = Session["quiz_name"].ToString();
                 lbqid.Text = Session["quiz_id"].ToString();
