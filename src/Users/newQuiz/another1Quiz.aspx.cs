@@ -164,15 +164,15 @@ namespace helloWorld.Users.newQuiz
             if (DateTime.Compare(DateTime.Now, DateTime.Parse(Session["timeout"].ToString())) < 0)
             {
                 // The cast to int truncates, so 7 minutes 45.9 seconds left shows as 7 and 45.
-                string timee = ((int)DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now).TotalMinutes).ToString();
-                string second = ((int)DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now).TotalSeconds % 60).ToString();
+                string minutesText = ((int)DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now).TotalMinutes).ToString();
+                string secondsText = ((int)DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now).TotalSeconds % 60).ToString();
 
-                Int32 Second = Convert.ToInt32(timee);
-                Int32 Third = Convert.ToInt32(second);
+                Int32 minutes = Convert.ToInt32(minutesText);
+                Int32 seconds = Convert.ToInt32(secondsText);
 
                 // The label shows the minutes left as a decimal number, so 7 min 5 s shows as
                 // "7.08". Later code reads this text back as minutes.
-                lbTime.Text = (Second + Third / 60.0).ToString("0.00");
+                lbTime.Text = (minutes + seconds / 60.0).ToString("0.00");
             }
 
 
