@@ -104,13 +104,13 @@ namespace helloWorld.Users.newQuiz
 
             int count = 0;
             using (var myCon = new SqlConnection(conStr))
-            using (var new1 = new SqlCommand(quesql, myCon))
+            using (var cmd = new SqlCommand(quesql, myCon))
             {
-                new1.Parameters.AddWithValue("@username", Session["user"]?.ToString() ?? string.Empty);
-                new1.Parameters.AddWithValue("@quizid", Session["quiz_id"]?.ToString() ?? string.Empty);
+                cmd.Parameters.AddWithValue("@username", Session["user"]?.ToString() ?? string.Empty);
+                cmd.Parameters.AddWithValue("@quizid", Session["quiz_id"]?.ToString() ?? string.Empty);
                 myCon.Open();
 
-                var result = new1.ExecuteScalar();
+                var result = cmd.ExecuteScalar();
                 result = result == DBNull.Value ? null : result;
 
 
@@ -149,13 +149,13 @@ namespace helloWorld.Users.newQuiz
 
             int count = 0;
             using (var myCon = new SqlConnection(conStr))
-            using (var new1 = new SqlCommand(quesql, myCon))
+            using (var cmd = new SqlCommand(quesql, myCon))
             {
-                new1.Parameters.AddWithValue("@username", Session["user"]?.ToString() ?? string.Empty);
-                new1.Parameters.AddWithValue("@quizid", Session["quiz_id"]?.ToString() ?? string.Empty);
+                cmd.Parameters.AddWithValue("@username", Session["user"]?.ToString() ?? string.Empty);
+                cmd.Parameters.AddWithValue("@quizid", Session["quiz_id"]?.ToString() ?? string.Empty);
                 myCon.Open();
 
-                var result = new1.ExecuteScalar();
+                var result = cmd.ExecuteScalar();
                 result = result == DBNull.Value ? null : result;
 
 
@@ -192,13 +192,13 @@ namespace helloWorld.Users.newQuiz
 
             int count = 0;
             using (var myCon = new SqlConnection(conStr))
-            using (var new1 = new SqlCommand(quesql, myCon))
+            using (var cmd = new SqlCommand(quesql, myCon))
             {
-                new1.Parameters.AddWithValue("@username", Session["user"]?.ToString() ?? string.Empty);
-                new1.Parameters.AddWithValue("@quizid", Session["quiz_id"]?.ToString() ?? string.Empty);
+                cmd.Parameters.AddWithValue("@username", Session["user"]?.ToString() ?? string.Empty);
+                cmd.Parameters.AddWithValue("@quizid", Session["quiz_id"]?.ToString() ?? string.Empty);
                 myCon.Open();
 
-                var result = new1.ExecuteScalar();
+                var result = cmd.ExecuteScalar();
                 result = result == DBNull.Value ? null : result;
 
 
