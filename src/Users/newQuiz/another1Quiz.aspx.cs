@@ -163,7 +163,7 @@ namespace helloWorld.Users.newQuiz
             // culture that formatted it.
             if (DateTime.Compare(DateTime.Now, DateTime.Parse(Session["timeout"].ToString())) < 0)
             {
-                // The cast to int truncates, so 7 minutes 45.9 seconds left shows as 7 and 45.
+                // The cast to int truncates, so 7 minutes 45.9 seconds left gives 7 and 45.
                 string minutesText = ((int)DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now).TotalMinutes).ToString();
                 string secondsText = ((int)DateTime.Parse(Session["timeout"].ToString()).Subtract(DateTime.Now).TotalSeconds % 60).ToString();
 
