@@ -8,14 +8,19 @@ using System.Data;
 
 namespace helloWorld.Users
 {
-    public partial class SignHere : System.Web.UI.Page
+    public partial class Sign_Here : System.Web.UI.Page
     {
         private string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if(!IsPostBack)
+            if (Session["user"] == null)
             {
-                if(!String.IsNullOrEmpty(Request.QueryString["bltname"]))
+                Response.Redirect("~/Default.aspx");
+                return;
+            }
+            if (!IsPostBack)
+            {
+                if (!String.IsNullOrEmpty(Request.QueryString["bltname"]))
                 {
                     safetybltname.Text = HttpUtility.HtmlEncode(Request.QueryString["bltname"].UrlDecode());
                 }
@@ -25,7 +30,6 @@ namespace helloWorld.Users
                 }
             }
         }
-
         protected void submitBtn_Click(object sender, EventArgs e)
         {
             using (SqlConnection conn = new SqlConnection(conStr))

@@ -1,10 +1,9 @@
 namespace helloWorld.Users
 {
-    public partial class Sign_Here
+    public partial class SignHere
     {
-        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
         protected global::System.Web.UI.WebControls.Label safetybltname;
         protected global::System.Web.UI.WebControls.TextBox safetyName;
-        protected global::System.Web.UI.WebControls.Button submitBtn;
+        protected global::System.Web.UI.WebControls.Button Button10;
     }
 }

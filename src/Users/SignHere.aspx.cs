@@ -8,19 +8,14 @@ using System.Data;
 
 namespace helloWorld.Users
 {
-    public partial class Sign_Here : System.Web.UI.Page
+    public partial class SignHere : System.Web.UI.Page
     {
         private string conStr = ConfigurationManager.ConnectionStrings["testConnectionString"].ConnectionString;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["user"] == null)
+            if(!IsPostBack)
             {
-                Response.Redirect("~/Default.aspx");
-                return;
-            }
-            if (!IsPostBack)
-            {
-                if (!String.IsNullOrEmpty(Request.QueryString["bltname"]))
+                if(!String.IsNullOrEmpty(Request.QueryString["bltname"]))
                 {
                     safetybltname.Text = HttpUtility.HtmlEncode(Request.QueryString["bltname"].UrlDecode());
                 }
@@ -30,6 +25,7 @@ namespace helloWorld.Users
                 }
             }
         }
+
         protected void submitBtn_Click(object sender, EventArgs e)
         {
             using (SqlConnection conn = new SqlConnection(conStr))
