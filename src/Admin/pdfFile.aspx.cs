@@ -27,8 +27,8 @@ namespace helloWorld.Admin
 
             string filePath = GridView1.Rows[rowId].Cells[3].Text;
             string location = Server.MapPath(filePath);
-            using var xmls = new WebClient();
-            byte[] data = xmls.DownloadData(location);
+            using var client = new WebClient();
+            byte[] data = client.DownloadData(location);
             if (data != null)
             {
                 Response.ContentType = "application/pdf";
@@ -39,8 +39,8 @@ namespace helloWorld.Admin
         }
         private void loadData()
         {
-            var xml = from s in db.uploadPDFs select s;
-            GridView1.DataSource = xml;
+            var pdfs = from s in db.uploadPDFs select s;
+            GridView1.DataSource = pdfs;
             GridView1.DataBind();
         }
         protected void Button8_Click(object sender, EventArgs e)
@@ -53,12 +53,12 @@ namespace helloWorld.Admin
             }
             string filepath = System.Configuration.ConfigurationManager.AppSettings["PdfFolder"];
             string path = Path.Combine(filepath, fileName);
-            uploadPDF xml = new uploadPDF()
+            uploadPDF pdf = new uploadPDF()
             {
                 FileName = TextBox1.Text,
                 FileLocation = path
             };
-            db.uploadPDFs.InsertOnSubmit(xml);
+            db.uploadPDFs.InsertOnSubmit(pdf);
             db.SubmitChanges();
             FileUpload1.SaveAs(MapPath(path));
             Label1.Text = "Success";
