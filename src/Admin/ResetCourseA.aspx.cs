@@ -44,10 +44,10 @@ namespace helloWorld.Admin
             GridViewRow row = (GridViewRow)c.NamingContainer;
             string quiz_id = row.Cells[1].Text.Trim();
             Session["quiz_id"] = quiz_id;
-            string quiz_name = row.Cells[2].Text.Trim();
-            Session["quiz_name"] = quiz_name;
-            string quiz_time = row.Cells[6].Text.Trim();
-            Session["Qtime"] = quiz_time;
+            string userName = row.Cells[2].Text.Trim();
+            Session["quiz_name"] = userName;
+            string courseName = row.Cells[6].Text.Trim();
+            Session["Qtime"] = courseName;
             using (SqlConnection myConnection = new SqlConnection(conStr))
             {
                 string Compliant = "No";
@@ -58,12 +58,12 @@ namespace helloWorld.Admin
                 myCommand.Parameters.AddWithValue("@ResetDate", DateTime.Now.AddYears(1).ToShortDateString());
                 myCommand.Parameters.AddWithValue("@Score", (0).ToString());
                 myCommand.Parameters.AddWithValue("@Compliant", Compliant);
-                myCommand.Parameters.AddWithValue("@Username", quiz_name);
-                myCommand.Parameters.AddWithValue("@CourseName", quiz_time);
+                myCommand.Parameters.AddWithValue("@Username", userName);
+                myCommand.Parameters.AddWithValue("@CourseName", courseName);
                 SqlCommand myCommand2 = new SqlCommand(
                     "Delete from new_results where Username = @Username AND test = @test", myConnection);
-                myCommand2.Parameters.AddWithValue("@Username", quiz_name);
-                myCommand2.Parameters.AddWithValue("@test", quiz_time);
+                myCommand2.Parameters.AddWithValue("@Username", userName);
+                myCommand2.Parameters.AddWithValue("@test", courseName);
                 myConnection.Open();
                 myCommand.ExecuteNonQuery();
                 myCommand2.ExecuteNonQuery();
