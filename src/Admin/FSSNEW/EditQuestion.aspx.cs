@@ -22,9 +22,9 @@ namespace helloWorld.Admin.FSSNEW
             {
                 if (!string.IsNullOrEmpty(Request.QueryString["queid"]))
                 {
-                    var qid = Request.QueryString["queid"].UrlDecode();
-                    hide_QuestionId.Value = qid;
-                    LoadQuestionDetail(qid);
+                    var queid = Request.QueryString["queid"].UrlDecode();
+                    hide_QuestionId.Value = queid;
+                    LoadQuestionDetail(queid);
                 }
                 else
                 {
