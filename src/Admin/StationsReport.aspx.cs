@@ -49,8 +49,7 @@ namespace helloWorld.Admin
                 }
                 total = count != 0 ? ((count2 / count) * 100) : 0;
                 finaltotal = 100 - total;
-                string formattedValue = Math.Round(finaltotal, 2, MidpointRounding.AwayFromZero).ToString();
-                lvlReport.Text = formattedValue + " %";
+                lvlReport.Text = Math.Round(finaltotal, 2, MidpointRounding.AwayFromZero).ToString() + " %";
             }
         }
         protected void btnok_Click(object sender, EventArgs e)

@@ -23,9 +23,8 @@ namespace helloWorld.Admin
         protected void LinkButton1_Click(object sender, EventArgs e)
         {
             GridViewRow row = (GridViewRow)(((Control)sender).NamingContainer);
-            int rowId =row.RowIndex;
 
-            string filePath = GridView1.Rows[rowId].Cells[3].Text;
+            string filePath = GridView1.Rows[row.RowIndex].Cells[3].Text;
             string location = Server.MapPath(filePath);
             using var client = new WebClient();
             byte[] data = client.DownloadData(location);
