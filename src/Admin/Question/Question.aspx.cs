@@ -144,7 +144,7 @@ namespace helloWorld.Admin.Question
                 cmd.ExecuteNonQuery();
                 con.Close();
                 msg7.Text = "Question submited";
-                Response                                 .Redirect("Question.aspx?msg='" + msg7.Text + "'");
+                Response.Redirect("Question.aspx?msg='" + msg7.Text + "'");
 
 
             }
