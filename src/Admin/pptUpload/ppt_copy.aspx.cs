@@ -71,7 +71,7 @@ namespace helloWorld.Admin.pptUpload
                     return;
                 }
                 Response.Clear();
-                Response.ContentType = "application/octect-stream";
+                Response.ContentType = "application/octet-stream";
                 Response.AppendHeader("content-disposition", "filename=" + Path.GetFileName(path));
                 Response.TransmitFile(path);
                 Response.End();
