@@ -10,7 +10,7 @@ using Form = System.Collections.Generic.Dictionary<string, string>;
 
 namespace Tests
 {
-    // Admin compliance, course assignment, records, reports, resets and menus (A2, A6-A11, A20).
+    // Admin compliance, course assignment, records, reports, resets and menus.
     public class AdminReportTests
     {
         const string C = "ctl00$ContentPlaceHolder1$";

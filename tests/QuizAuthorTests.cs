@@ -99,7 +99,7 @@ namespace Tests
             Assert.DoesNotContain("Unfinished " + test, admin.Html);
             Assert.Matches($"<td>{test}</td><td>\\d+</td><td>Bank question 2 of {test}</td><td>Right 2</td>.*?<td>1</td>", admin.Html);
 
-            // an employee takes the test (job U5): its result and answers show on report and userSelectedAnswers
+            // an employee takes the test: its result and answers show on report and userSelectedAnswers
             var (user, password) = await Site.AddEmployee(admin, station);
             await Site.TakeBankTest(await Site.SignIn("/Default.aspx", user, password), test, wrong: 1);
             await admin.Get("/Admin/Question/report.aspx");

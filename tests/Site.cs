@@ -141,7 +141,7 @@ namespace Tests
             return (user, "pw" + user);
         }
 
-        // The employee takes the course's quiz (U2): CoursestobeTaken → ShowCoursePdf → PlayQuiz, the first `wrong` questions
+        // The employee takes the course's quiz: CoursestobeTaken → ShowCoursePdf → PlayQuiz, the first `wrong` questions
         // answered wrongly, the rest with the right (first) option → FinishQuiz_Result; returns the score it shows
         // (null when the start goes elsewhere, e.g. to alreadyTaken).
         public static async Task<string> TakeQuiz(Browser employee, string courseId, int wrong = 0)
@@ -155,7 +155,7 @@ namespace Tests
             return employee.Text("lbtotalCorrectAns");
         }
 
-        // The employee takes the older bank test of an assigned course (U5): UserDash2 → takeQuiz, question by question
+        // The employee takes the older bank test of an assigned course: UserDash2 → takeQuiz, question by question
         // (the first `wrong` answered wrongly, the rest with the right option 1), Finish → quiz.aspx; returns what it shows.
         public static async Task<string> TakeBankTest(Browser employee, string test, int wrong = 0)
         {
