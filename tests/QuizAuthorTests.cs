@@ -11,7 +11,7 @@ namespace Tests
         const string P = "ctl00$ContentPlaceHolder1$";
         static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGP4z8AARwzEcQCukw/x0F8jngAAAABJRU5ErkJggg==");
 
-        // The grid row holding a cell with this text, and the __doPostBack target of a link button in it.
+        // The __doPostBack target of the link button with this id in a grid row's markup.
         static string Link(string row, string id) => Regex.Match(row, "__doPostBack\\(&#39;([^&]*\\$" + id + ")&#39;").Groups[1].Value;
 
         static Task AddQuestion(Browser admin, string question, string answer, string[] options, (string, byte[])? image = null)

@@ -156,7 +156,7 @@ namespace Tests
         }
 
         // The employee takes the older bank test of an assigned course: UserDash2 → takeQuiz, question by question
-        // (the first `wrong` answered wrongly, the rest with the right option 1), Finish → quiz.aspx; returns what it shows.
+        // (the first `wrong` answered wrongly, the rest with the right option 1), Finish, then My score → quiz.aspx; returns what it shows.
         public static async Task<string> TakeBankTest(Browser employee, string test, int wrong = 0)
         {
             await employee.Get("/Users/UserDash2.aspx");
