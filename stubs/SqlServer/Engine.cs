@@ -67,7 +67,7 @@ sealed class Engine
         db.CreateFunction<object, object>("month", d => Val.DatePart("month", d), true);
         db.CreateFunction<object, object>("day", d => Val.DatePart("day", d), true);
         db.CreateFunction<object, object>("len", s => Val.ToText(s) is string t ? (long)t.TrimEnd().Length : null, true);
-        db.CreateFunction<object, object>("datalength", s => Val.Norm(s) switch { null => null, byte[] b => (object)(long)b.Length, var o => (long)Val.ToText(o).Length * 2 }, true);
+        db.CreateFunction<object, object>("datalength", s => Val.Norm(s) switch { null => null, byte[] b => (long)b.Length, var o => (long)Val.ToText(o).Length * 2 }, true);
         db.CreateFunction<object, object, object>("tsql_left", (s, n) => Val.ToText(s) is string t && Val.ToLong(n) is long k ? t[..(int)Math.Clamp(k, 0, t.Length)] : null, true);
         db.CreateFunction<object, object, object>("tsql_right", (s, n) => Val.ToText(s) is string t && Val.ToLong(n) is long k ? t[(t.Length - (int)Math.Clamp(k, 0, t.Length))..] : null, true);
         db.CreateFunction<object, object, object>("replicate", (s, n) => Val.ToText(s) is string t && Val.ToLong(n) is long k ? string.Concat(Enumerable.Repeat(t, (int)Math.Max(k, 0))) : null, true);
