@@ -312,8 +312,7 @@ sealed class Engine
         c.CommandText = sql;
         foreach (var v in vars)
         {
-            var value = Variable(sc, "@" + v).Value;
-            c.Parameters.AddWithValue("@" + v, value ?? DBNull.Value);
+            c.Parameters.AddWithValue("@" + v, Variable(sc, "@" + v).Value ?? DBNull.Value);
         }
         return c;
     }
