@@ -193,11 +193,11 @@ namespace helloWorld.Users.newQuiz
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Incorrect Answer')", true);
                 }
 
-                var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
                 Response.Redirect(string.Format("~/Users/newQuiz/FinishQuiz_Result.aspx?qid={0}&Attempt={1}&time={2}&totalq={3}",
                     lbqid.Text.UrlEncode(),
                     hide_Attempt.Value.UrlEncode(),
-                    Math.Round(mess, 2).ToString("00.00").UrlEncode(),
+                    Math.Round(timeTaken, 2).ToString("00.00").UrlEncode(),
                     lbTotalQue.Text.UrlEncode()
                 ));
             }
@@ -358,12 +358,12 @@ namespace helloWorld.Users.newQuiz
                 Response.Cookies["QuizCookies"]["Attempt"] = hide_Attempt.Value;
                 Response.Cookies["QuizCookies"]["TotalQ"] = lbTotalQue.Text;
 
-                var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                Response.Cookies["QuizCookies"]["Qtime"] = Math.Round(mess, 2).ToString("00.00");
+                var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                Response.Cookies["QuizCookies"]["Qtime"] = Math.Round(timeTaken, 2).ToString("00.00");
                 Response.Cookies["QuizCookies"].Expires = DateTime.Now.AddDays(9965);
 
                 Response.Redirect(string.Format("~/Users/newQuiz/FinishQuiz_Result.aspx?qid={0}&Attempt={1}&time={2}&totalq={3}",
-                    lbqid.Text.UrlEncode(), hide_Attempt.Value.UrlEncode(), Math.Round(mess, 2).ToString("00.00").UrlEncode(), lbTotalQue.Text.UrlEncode()));
+                    lbqid.Text.UrlEncode(), hide_Attempt.Value.UrlEncode(), Math.Round(timeTaken, 2).ToString("00.00").UrlEncode(), lbTotalQue.Text.UrlEncode()));
             }
         }
 
@@ -397,8 +397,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerA.Text);
                             cmd.Parameters.AddWithValue("@point", "1");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -422,8 +422,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerA.Text);
                             cmd.Parameters.AddWithValue("@point", "0");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -451,8 +451,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerB.Text);
                             cmd.Parameters.AddWithValue("@point", "1");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -476,8 +476,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerB.Text);
                             cmd.Parameters.AddWithValue("@point", "0");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -505,8 +505,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerC.Text);
                             cmd.Parameters.AddWithValue("@point", "1");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -530,8 +530,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerC.Text);
                             cmd.Parameters.AddWithValue("@point", "0");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -559,8 +559,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerD.Text);
                             cmd.Parameters.AddWithValue("@point", "1");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
@@ -584,8 +584,8 @@ namespace helloWorld.Users.newQuiz
                             cmd.Parameters.AddWithValue("@Ans", lbl_AnswerD.Text);
                             cmd.Parameters.AddWithValue("@point", "0");
 
-                            var mess = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
-                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(mess, 2).ToString("00.00"));
+                            var timeTaken = Convert.ToDouble(lbtotalTime.Text) - Convert.ToDouble(lbTime.Text);
+                            cmd.Parameters.AddWithValue("@Qtime", Math.Round(timeTaken, 2).ToString("00.00"));
                             cmd.Parameters.AddWithValue("@leftTime", lbTime.Text);
                             cmd.Parameters.AddWithValue("@Attempt", hide_Attempt.Value);
 
