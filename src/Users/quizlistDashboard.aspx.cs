@@ -110,7 +110,7 @@ namespace helloWorld.Users
                     con.Close();
                     if (numSessions > 0)
                     {
-                        insertintosecondone();
+                        startSecondAttempt();
                     }
                     else
                     {
@@ -121,7 +121,7 @@ namespace helloWorld.Users
             Response.Redirect("~/Users/newQuiz/anotherQuiz.aspx?cid=" + Convert.ToString(Session["quiz_id"]).UrlEncode() + "&Attempt=1");
         }
 
-        public void insertintosecondone()
+        public void startSecondAttempt()
         {
 
             string sqry = "SELECT COUNT(*) FROM dbo.PRIBEVIO_quiz_responses3 where username=@username and quizid=@quizid";
@@ -140,7 +140,7 @@ namespace helloWorld.Users
                     con.Close();
                     if (numSessions > 0)
                     {
-                        insertintthird();
+                        startThirdAttempt();
                     }
                     else
                     {
@@ -150,7 +150,7 @@ namespace helloWorld.Users
             }
         }
 
-        public void insertintthird()
+        public void startThirdAttempt()
         {
 
             string sqry = "SELECT COUNT(*) FROM dbo.PRIBEVIO_quiz_responses4 where username=@username and quizid=@quizid";
@@ -204,7 +204,7 @@ namespace helloWorld.Users
                     con.Close();
                     if (numSessions > 0)
                     {
-                        insertintosecondone();
+                        startSecondAttempt();
                     }
                     else
                     {

@@ -124,7 +124,7 @@ namespace helloWorld.Users.newQuiz
                 if (count > 0)
                 {
 
-                    insertintosecondone();
+                    startSecondAttempt();
                 }
                 else
                 {
@@ -140,7 +140,7 @@ namespace helloWorld.Users.newQuiz
         }
 
 
-        public void insertintosecondone()
+        public void startSecondAttempt()
         {
 
             string quesql = "SELECT COUNT(*) FROM dbo.FSS_quiz_responses3 where username=@username and quizid=@quizid";
@@ -167,7 +167,7 @@ namespace helloWorld.Users.newQuiz
                 if (count > 0)
                 {
 
-                    insertintthird();
+                    startThirdAttempt();
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace helloWorld.Users.newQuiz
 
         }
 
-        public void insertintthird()
+        public void startThirdAttempt()
         {
 
            
