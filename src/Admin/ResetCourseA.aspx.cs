@@ -56,7 +56,7 @@ namespace helloWorld.Admin
                     + " where Username = @Username AND CourseName = @CourseName", myConnection);
                 myCommand.Parameters.AddWithValue("@Completed", DateTime.Now.ToShortDateString());
                 myCommand.Parameters.AddWithValue("@ResetDate", DateTime.Now.AddYears(1).ToShortDateString());
-                myCommand.Parameters.AddWithValue("@Score", (0).ToString());
+                myCommand.Parameters.AddWithValue("@Score", "0");
                 myCommand.Parameters.AddWithValue("@Compliant", Compliant);
                 myCommand.Parameters.AddWithValue("@Username", userName);
                 myCommand.Parameters.AddWithValue("@CourseName", courseName);

@@ -77,7 +77,7 @@ namespace helloWorld.Admin.Question
             {
                 con.Open();
                 nqry = "select * from new_question where settype=@settype";
-                rcmd = new SqlCommand(@nqry, con);
+                rcmd = new SqlCommand(nqry, con);
                 rcmd.Parameters.AddWithValue("@settype", testname.Text);
                 rdr = rcmd.ExecuteReader();
                 if (rdr.HasRows == true)

@@ -20,7 +20,7 @@ namespace helloWorld.Admin.Question
             con = new SqlConnection(conStr);
             con.Open();
             qry = "select * from new_results";
-            cmd = new SqlCommand(@qry, con);
+            cmd = new SqlCommand(qry, con);
             dr = cmd.ExecuteReader();
 
         }

@@ -24,7 +24,7 @@ namespace helloWorld.Admin.Question
             settype = Convert.ToString(Request.QueryString["QuizName"]);
             HiddenField1.Value = testlist.SelectedValue;
             qry = "select * from new_userAnswers where QuizName = @QuizName order by Date";
-            cmd = new SqlCommand(@qry, con);
+            cmd = new SqlCommand(qry, con);
             cmd.Parameters.AddWithValue("@QuizName", HiddenField1.Value);
             dr = cmd.ExecuteReader();
         }
