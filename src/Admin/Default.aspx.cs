@@ -28,8 +28,8 @@ namespace helloWorld.Admin
                 //create a session
                 Session["user"] = myUserid;
                 FormsAuthenticationTicket authTicket = new FormsAuthenticationTicket(1, myUserid, DateTime.Now, DateTime.Now.AddMinutes(60), false, "Admin", FormsAuthentication.FormsCookiePath);
-                string encryTockent = FormsAuthentication.Encrypt(authTicket);
-                HttpCookie authCookie = new HttpCookie(FormsAuthentication.FormsCookieName, encryTockent);
+                string encryptedTicket = FormsAuthentication.Encrypt(authTicket);
+                HttpCookie authCookie = new HttpCookie(FormsAuthentication.FormsCookieName, encryptedTicket);
                 authCookie.Expires = authTicket.Expiration;
                 Response.Cookies.Add(authCookie);
 
